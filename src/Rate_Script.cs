@@ -1,0 +1,26 @@
+using UnityEngine;
+public class Rate_Script : MonoBehaviour
+{
+
+    float time;
+    bool rate_possible;
+
+    void Update()
+    {
+        time += Time.deltaTime;
+
+        if(time > 3)
+        {     
+            // The rate prompt only moves onto the "Rate" sorting layer after 3 seconds.
+            GetComponent<SpriteRenderer>().sortingLayerName = "Rate";
+        }
+    }
+
+    void OnMouseDown()
+    {
+        print("Clicked");
+        // Moving back to "Default" hides the prompt again once it has been clicked.
+        GetComponent<SpriteRenderer>().sortingLayerName = "Default";
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
+    }
+}
