@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class Build {
+public static partial class Build {
 
     public static GameObject stackA;
     public static GameObject pyramidA;

@@ -1,10 +1,11 @@
 using UnityEngine;
 using System.Collections;
 
+public static partial class Build {
 /// <summary>
 /// набор идентификаторов для различных типов зданий.
 /// </summary>
-static class Buildings {
+public static class Buildings {
 	/// <summary>
 	/// Identifiers run from 0 to 6 without gaps. A new building kind needs its own unused value so
 	/// it never matches an existing one.
@@ -29,4 +30,5 @@ static class Buildings {
 
 	public const int CastleMaterialCount = 2;
 	public const int ChartHousekMaterialCount = 1;
+}
 }

@@ -1,0 +1,289 @@
+// Stand-in for the engine's 2D physics, kept plain: bodies move by their velocity and stop against
+// other colliders, handing their momentum on to a body they hit; overlaps from placement are pushed
+// apart; contacts send OnCollisionEnter2D and OnCollisionExit2D; point effectors push the bodies inside
+// them. No built-in gravity and no rotation dynamics.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float mass = 1f;
+        public bool freezeRotation;
+
+        public void AddForce(Vector2 force) { velocity += force / mass * Time.deltaTime; }
+    }
+
+    public abstract class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+        public abstract bool OverlapPoint(Vector2 point);
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = new Vector2(1f, 1f);
+        public override bool OverlapPoint(Vector2 point) { return Physics2D.ShapeOf(this, Vector2.zero).Contains(point); }
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        public override bool OverlapPoint(Vector2 point) { return Physics2D.ShapeOf(this, Vector2.zero).Contains(point); }
+    }
+
+    public class PointEffector2D : Behaviour
+    {
+        public float forceMagnitude;
+    }
+
+    public class Collision2D
+    {
+        public GameObject gameObject { get; internal set; }
+    }
+
+    internal static class Physics2D
+    {
+        const double Margin = 0.02, Slack = 1e-5;
+
+        /// <summary>A collider in the world: a turned box (half sizes hx, hy) or a circle (radius r).</summary>
+        internal struct Shape
+        {
+            public double x, y, c, s, hx, hy, r;
+            public bool circle;
+            public double Reach { get { return circle ? r : Math.Sqrt(hx * hx + hy * hy); } }
+
+            public bool Contains(Vector2 p)
+            {
+                double dx = p.x - x, dy = p.y - y;
+                if (circle) return dx * dx + dy * dy <= r * r;
+                return Math.Abs(dx * c + dy * s) <= hx && Math.Abs(-dx * s + dy * c) <= hy;
+            }
+        }
+
+        internal static Shape ShapeOf(Collider2D col, Vector2 offset)
+        {
+            Transform t = col.transform;
+            double a = t.eulerAngles.z * Math.PI / 180.0, sx = Math.Abs(t.localScale.x), sy = Math.Abs(t.localScale.y);
+            var shape = new Shape { x = t.position.x + offset.x, y = t.position.y + offset.y, c = Math.Cos(a), s = Math.Sin(a) };
+            if (col is CircleCollider2D circle)
+            {
+                shape.circle = true;
+                shape.r = circle.radius * Math.Max(sx, sy);
+            }
+            else
+            {
+                Vector2 size = ((BoxCollider2D)col).size;
+                shape.hx = size.x * sx * 0.5;
+                shape.hy = size.y * sy * 0.5;
+            }
+            return shape;
+        }
+
+        /// <summary>How deep b lies in a (negative: how far apart), and the way to push b out of a.</summary>
+        static double Depth(Shape a, Shape b, out double nx, out double ny)
+        {
+            if (a.circle && b.circle)
+            {
+                double dx = b.x - a.x, dy = b.y - a.y, d = Math.Sqrt(dx * dx + dy * dy);
+                nx = d > 0 ? dx / d : 0; ny = d > 0 ? dy / d : 1;
+                return a.r + b.r - d;
+            }
+            if (a.circle || b.circle)
+            {
+                Shape box = a.circle ? b : a, round = a.circle ? a : b;
+                double dx = round.x - box.x, dy = round.y - box.y;
+                double lx = dx * box.c + dy * box.s, ly = -dx * box.s + dy * box.c;
+                double px = Math.Clamp(lx, -box.hx, box.hx), py = Math.Clamp(ly, -box.hy, box.hy);
+                double ox, oy, depth;
+                if (px != lx || py != ly)
+                {
+                    ox = lx - px; oy = ly - py;
+                    double d = Math.Sqrt(ox * ox + oy * oy);
+                    ox /= d; oy /= d;
+                    depth = round.r - d;
+                }
+                else if (box.hx - Math.Abs(lx) < box.hy - Math.Abs(ly))
+                {
+                    ox = Math.Sign(lx) >= 0 ? 1 : -1; oy = 0;
+                    depth = round.r + box.hx - Math.Abs(lx);
+                }
+                else
+                {
+                    ox = 0; oy = Math.Sign(ly) >= 0 ? 1 : -1;
+                    depth = round.r + box.hy - Math.Abs(ly);
+                }
+                // (ox, oy) points from the box to the circle, in the box's frame.
+                double wx = ox * box.c - oy * box.s, wy = ox * box.s + oy * box.c;
+                int sign = a.circle ? -1 : 1;
+                nx = wx * sign; ny = wy * sign;
+                return depth;
+            }
+            double best = double.MaxValue;
+            nx = 0; ny = 1;
+            double cx = b.x - a.x, cy = b.y - a.y;
+            foreach (var (ux, uy) in new[] { (a.c, a.s), (-a.s, a.c), (b.c, b.s), (-b.s, b.c) })
+            {
+                double pa = a.hx * Math.Abs(a.c * ux + a.s * uy) + a.hy * Math.Abs(-a.s * ux + a.c * uy);
+                double pb = b.hx * Math.Abs(b.c * ux + b.s * uy) + b.hy * Math.Abs(-b.s * ux + b.c * uy);
+                double along = cx * ux + cy * uy, overlap = pa + pb - Math.Abs(along);
+                if (overlap < best)
+                {
+                    best = overlap;
+                    nx = along >= 0 ? ux : -ux; ny = along >= 0 ? uy : -uy;
+                }
+            }
+            return best;
+        }
+
+        static double Depth(Shape a, Shape b) { return Depth(a, b, out _, out _); }
+
+        static bool Near(Shape a, Shape b, double extra)
+        {
+            double dx = a.x - b.x, dy = a.y - b.y, reach = a.Reach + b.Reach + extra;
+            return dx * dx + dy * dy <= reach * reach;
+        }
+
+        static readonly Dictionary<(int, int), (Collider2D, Collider2D)> contacts = new Dictionary<(int, int), (Collider2D, Collider2D)>();
+
+        static Rigidbody2D BodyOf(Collider2D col) { return col.gameObject.GetComponent<Rigidbody2D>(); }
+
+        internal static void Step(float dt)
+        {
+            List<Collider2D> all = Engine.SceneObjects.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => !c.Dead && c.enabled).ToList();
+            List<Collider2D> solid = all.Where(c => !c.isTrigger).ToList();
+            List<Rigidbody2D> bodies = Engine.SceneObjects.Where(o => o.bornFrame < Time.frameCount)
+                .Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null && !b.Dead).ToList();
+
+            foreach (GameObject o in Engine.SceneObjects.ToList())
+                foreach (PointEffector2D effector in o.components.OfType<PointEffector2D>().Where(e => !e.Dead && e.enabled).ToList())
+                {
+                    List<Collider2D> area = all.Where(c => c.gameObject == o).ToList();
+                    foreach (Rigidbody2D body in bodies)
+                        if (body.gameObject != o && area.Any(c => c.OverlapPoint(body.transform.position)))
+                            body.AddForce(((Vector2)body.transform.position - (Vector2)o.transform.position).normalized * effector.forceMagnitude);
+                }
+
+            foreach (Rigidbody2D body in bodies) PushOut(body, solid);
+            foreach (Rigidbody2D body in bodies.OrderByDescending(b => Ahead(b)).ToList())
+                if (!body.Dead) Move(body, solid, body.velocity * dt);
+            Contacts(solid);
+        }
+
+        /// <summary>How far a body stands along its own way, so that the leading body of a falling row moves first.</summary>
+        static float Ahead(Rigidbody2D body)
+        {
+            Vector2 way = body.velocity.normalized, at = body.transform.position;
+            return way.x * at.x + way.y * at.y;
+        }
+
+        static bool Blocked(List<(Collider2D mine, Collider2D other, double depth)> pairs, Vector2 offset, out Collider2D by)
+        {
+            foreach (var p in pairs)
+                if (Depth(ShapeOf(p.other, Vector2.zero), ShapeOf(p.mine, offset)) > Math.Max(p.depth, 0) + Slack)
+                {
+                    by = p.other;
+                    return true;
+                }
+            by = null;
+            return false;
+        }
+
+        static List<(Collider2D, Collider2D, double)> PairsOf(Rigidbody2D body, List<Collider2D> solid, double reach)
+        {
+            var pairs = new List<(Collider2D, Collider2D, double)>();
+            foreach (Collider2D mine in solid.Where(c => c.gameObject == body.gameObject))
+            {
+                Shape m = ShapeOf(mine, Vector2.zero);
+                foreach (Collider2D other in solid)
+                {
+                    if (other.gameObject == body.gameObject) continue;
+                    Shape o = ShapeOf(other, Vector2.zero);
+                    if (Near(m, o, reach + Margin)) pairs.Add((mine, other, Depth(o, m)));
+                }
+            }
+            return pairs;
+        }
+
+        /// <summary>A body placed into a lighter or earlier-made one's place is pushed out of it.</summary>
+        static void PushOut(Rigidbody2D body, List<Collider2D> solid)
+        {
+            foreach (Collider2D mine in solid.Where(c => c.gameObject == body.gameObject).ToList())
+                foreach (Collider2D other in solid)
+                {
+                    if (other.gameObject == body.gameObject || !Near(ShapeOf(mine, Vector2.zero), ShapeOf(other, Vector2.zero), 0)) continue;
+                    Rigidbody2D otherBody = BodyOf(other);
+                    if (otherBody != null && (otherBody.mass < body.mass || (otherBody.mass == body.mass && otherBody.id > body.id))) continue;
+                    double depth = Depth(ShapeOf(other, Vector2.zero), ShapeOf(mine, Vector2.zero), out double nx, out double ny);
+                    if (depth > 1e-4) Slide(body, solid, new Vector2((float)(nx * depth), (float)(ny * depth)));
+                }
+        }
+
+        /// <summary>Moves a body as far along its way as nothing blocks, and tells which collider blocked it.</summary>
+        static Collider2D Slide(Rigidbody2D body, List<Collider2D> solid, Vector2 way)
+        {
+            var pairs = PairsOf(body, solid, way.magnitude);
+            Collider2D by = null;
+            float free = 1f;
+            if (Blocked(pairs, way, out by))
+            {
+                float lo = 0f, hi = 1f;
+                for (int i = 0; i < 10; i++)
+                {
+                    float mid = (lo + hi) * 0.5f;
+                    if (Blocked(pairs, way * mid, out Collider2D hit)) { hi = mid; by = hit; }
+                    else lo = mid;
+                }
+                free = lo;
+            }
+            body.transform.position += (Vector3)(way * free);
+            return by;
+        }
+
+        static void Move(Rigidbody2D body, List<Collider2D> solid, Vector2 way)
+        {
+            if (way.x == 0f && way.y == 0f) return;
+            Collider2D by = Slide(body, solid, way);
+            if (by == null) return;
+            Rigidbody2D other = BodyOf(by);
+            if (other != null) other.velocity += body.velocity * (body.mass / other.mass);
+            Collider2D mine = solid.First(c => c.gameObject == body.gameObject);
+            if (contacts.TryAdd(Key(mine, by), (mine, by))) Tell("OnCollisionEnter2D", mine, by);
+            body.velocity = Vector2.zero;
+        }
+
+        static (int, int) Key(Collider2D a, Collider2D b) { return a.id < b.id ? (a.id, b.id) : (b.id, a.id); }
+
+        static void Tell(string message, Collider2D a, Collider2D b)
+        {
+            Engine.SendMessage(a.gameObject, message, new Collision2D { gameObject = b.gameObject });
+            Engine.SendMessage(b.gameObject, message, new Collision2D { gameObject = a.gameObject });
+        }
+
+        /// <summary>Colliders that touch, one of them with a body, are in contact; new contacts enter, lost ones exit.</summary>
+        static void Contacts(List<Collider2D> solid)
+        {
+            var shapes = solid.Where(c => !c.Dead).Select(c => (col: c, shape: ShapeOf(c, Vector2.zero), body: BodyOf(c) != null)).ToList();
+            var now = new Dictionary<(int, int), (Collider2D, Collider2D)>();
+            for (int i = 0; i < shapes.Count; i++)
+                for (int j = i + 1; j < shapes.Count; j++)
+                {
+                    var a = shapes[i];
+                    var b = shapes[j];
+                    if ((!a.body && !b.body) || a.col.gameObject == b.col.gameObject || !Near(a.shape, b.shape, Margin)) continue;
+                    if (Depth(a.shape, b.shape) > -Margin) now[Key(a.col, b.col)] = (a.col, b.col);
+                }
+            foreach (var pair in contacts.ToList())
+                if (!now.ContainsKey(pair.Key))
+                {
+                    contacts.Remove(pair.Key);
+                    if (!pair.Value.Item1.Dead && !pair.Value.Item2.Dead) Tell("OnCollisionExit2D", pair.Value.Item1, pair.Value.Item2);
+                }
+            foreach (var pair in now)
+                if (contacts.TryAdd(pair.Key, pair.Value)) Tell("OnCollisionEnter2D", pair.Value.Item1, pair.Value.Item2);
+        }
+    }
+}
