@@ -198,8 +198,8 @@ namespace UnityEngine
             foreach (Component c in comps)
             {
                 c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                if (c is MonoBehaviour b) behaviours.Remove(b);
+                if (!(c is Transform)) c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
+                if (c is MonoBehaviour b) behaviours.RemoveAll(x => ReferenceEquals(x, b));
             }
             foreach (GameObject go in gos)
             {

@@ -19,6 +19,7 @@ namespace UnityEngine
 
     public abstract class Collider2D : Behaviour
     {
+        internal int slot = -1;
         public bool isTrigger;
         public abstract bool OverlapPoint(Vector2 point);
     }
@@ -125,8 +126,9 @@ namespace UnityEngine
             double best = double.MaxValue;
             nx = 0; ny = 1;
             double cx = b.x - a.x, cy = b.y - a.y;
-            foreach (var (ux, uy) in new[] { (a.c, a.s), (-a.s, a.c), (b.c, b.s), (-b.s, b.c) })
+            for (int k = 0; k < 4; k++)
             {
+                double ux = k == 0 ? a.c : k == 1 ? -a.s : k == 2 ? b.c : -b.s, uy = k == 0 ? a.s : k == 1 ? a.c : k == 2 ? b.s : b.c;
                 double pa = a.hx * Math.Abs(a.c * ux + a.s * uy) + a.hy * Math.Abs(-a.s * ux + a.c * uy);
                 double pb = b.hx * Math.Abs(b.c * ux + b.s * uy) + b.hy * Math.Abs(-b.s * ux + b.c * uy);
                 double along = cx * ux + cy * uy, overlap = pa + pb - Math.Abs(along);
@@ -148,17 +150,54 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<(int, int), (Collider2D, Collider2D)> contacts = new Dictionary<(int, int), (Collider2D, Collider2D)>();
+        // This step's solid colliders, their shapes and owners, by slot.
+        static Collider2D[] solid;
+        static Shape[] shapes;
+        static GameObject[] owners;
+        // Small colliders by grid cell (as they stood at the step's start), so that only those near at hand are tested; big ones always are.
+        const double Cell = 2;
+        static readonly Dictionary<(long, long), List<int>> grid = new Dictionary<(long, long), List<int>>();
+        static List<int> big;
+        static double smallReach, pad;
 
         static Rigidbody2D BodyOf(Collider2D col) { return col.gameObject.GetComponent<Rigidbody2D>(); }
 
+        static List<int> Own(GameObject go)
+        {
+            var slots = new List<int>();
+            foreach (Component c in go.components)
+                if (c is Collider2D col && col.slot >= 0 && col.slot < solid.Length && ReferenceEquals(solid[col.slot], col)) slots.Add(col.slot);
+            return slots;
+        }
+
         internal static void Step(float dt)
         {
-            List<Collider2D> all = Engine.SceneObjects.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => !c.Dead && c.enabled).ToList();
-            List<Collider2D> solid = all.Where(c => !c.isTrigger).ToList();
-            List<Rigidbody2D> bodies = Engine.SceneObjects.Where(o => o.bornFrame < Time.frameCount)
+            List<GameObject> scene = Engine.SceneObjects.ToList();
+            List<Collider2D> all = scene.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => !c.Dead && c.enabled).ToList();
+            solid = all.Where(c => !c.isTrigger).ToArray();
+            shapes = new Shape[solid.Length];
+            owners = new GameObject[solid.Length];
+            for (int i = 0; i < solid.Length; i++)
+            {
+                solid[i].slot = i;
+                shapes[i] = ShapeOf(solid[i], Vector2.zero);
+                owners[i] = solid[i].gameObject;
+            }
+            List<Rigidbody2D> bodies = scene.Where(o => o.bornFrame < Time.frameCount)
                 .Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null && !b.Dead).ToList();
+            big = Enumerable.Range(0, solid.Length).Where(i => shapes[i].Reach > 10).ToList();
+            grid.Clear();
+            smallReach = 0;
+            for (int i = 0; i < solid.Length; i++)
+                if (shapes[i].Reach <= 10)
+                {
+                    smallReach = Math.Max(smallReach, shapes[i].Reach);
+                    var cell = (Math.Round(shapes[i].x / Cell), Math.Round(shapes[i].y / Cell));
+                    if (!grid.TryGetValue(((long)cell.Item1, (long)cell.Item2), out List<int> list)) grid[((long)cell.Item1, (long)cell.Item2)] = list = new List<int>();
+                    list.Add(i);
+                }
 
-            foreach (GameObject o in Engine.SceneObjects.ToList())
+            foreach (GameObject o in scene)
                 foreach (PointEffector2D effector in o.components.OfType<PointEffector2D>().Where(e => !e.Dead && e.enabled).ToList())
                 {
                     List<Collider2D> area = all.Where(c => c.gameObject == o).ToList();
@@ -167,10 +206,11 @@ namespace UnityEngine
                             body.AddForce(((Vector2)body.transform.position - (Vector2)o.transform.position).normalized * effector.forceMagnitude);
                 }
 
-            foreach (Rigidbody2D body in bodies) PushOut(body, solid);
+            pad = 0.1 + bodies.Select(b => (double)b.velocity.magnitude * dt).DefaultIfEmpty(0).Max();
+            foreach (Rigidbody2D body in bodies) PushOut(body);
             foreach (Rigidbody2D body in bodies.OrderByDescending(b => Ahead(b)).ToList())
-                if (!body.Dead) Move(body, solid, body.velocity * dt);
-            Contacts(solid);
+                if (!body.Dead) Move(body, body.velocity * dt);
+            Contacts();
         }
 
         /// <summary>How far a body stands along its own way, so that the leading body of a falling row moves first.</summary>
@@ -180,78 +220,105 @@ namespace UnityEngine
             return way.x * at.x + way.y * at.y;
         }
 
-        static bool Blocked(List<(Collider2D mine, Collider2D other, double depth)> pairs, Vector2 offset, out Collider2D by)
+        static Shape Moved(Shape s, Vector2 offset)
+        {
+            s.x += offset.x;
+            s.y += offset.y;
+            return s;
+        }
+
+        static bool Blocked(List<(int mine, int other, double depth)> pairs, Vector2 offset, out int by)
         {
             foreach (var p in pairs)
-                if (Depth(ShapeOf(p.other, Vector2.zero), ShapeOf(p.mine, offset)) > Math.Max(p.depth, 0) + Slack)
+                if (Depth(shapes[p.other], Moved(shapes[p.mine], offset)) > Math.Max(p.depth, 0) + Slack)
                 {
                     by = p.other;
                     return true;
                 }
-            by = null;
+            by = -1;
             return false;
         }
 
-        static List<(Collider2D, Collider2D, double)> PairsOf(Rigidbody2D body, List<Collider2D> solid, double reach)
+        static readonly List<int> near = new List<int>();
+        static readonly List<(int, int, double)> pushPairs = new List<(int, int, double)>(), slidePairs = new List<(int, int, double)>();
+
+        /// <summary>The colliders that may lie within reach of one: the big ones, and the small ones of the cells about it.</summary>
+        static List<int> Around(int mine, double reach)
         {
-            var pairs = new List<(Collider2D, Collider2D, double)>();
-            foreach (Collider2D mine in solid.Where(c => c.gameObject == body.gameObject))
-            {
-                Shape m = ShapeOf(mine, Vector2.zero);
-                foreach (Collider2D other in solid)
-                {
-                    if (other.gameObject == body.gameObject) continue;
-                    Shape o = ShapeOf(other, Vector2.zero);
-                    if (Near(m, o, reach + Margin)) pairs.Add((mine, other, Depth(o, m)));
-                }
-            }
+            near.Clear();
+            near.AddRange(big);
+            double r = shapes[mine].Reach + smallReach + reach + pad;
+            for (long cx = (long)Math.Round((shapes[mine].x - r) / Cell); cx <= (long)Math.Round((shapes[mine].x + r) / Cell); cx++)
+                for (long cy = (long)Math.Round((shapes[mine].y - r) / Cell); cy <= (long)Math.Round((shapes[mine].y + r) / Cell); cy++)
+                    if (grid.TryGetValue((cx, cy), out List<int> list)) near.AddRange(list);
+            return near;
+        }
+
+        static List<(int, int, double)> PairsOf(List<int> own, double reach, List<(int, int, double)> pairs)
+        {
+            pairs.Clear();
+            foreach (int mine in own)
+                foreach (int other in Around(mine, reach))
+                    if (!ReferenceEquals(owners[other], owners[mine]) && Near(shapes[mine], shapes[other], reach + Margin))
+                        pairs.Add((mine, other, Depth(shapes[other], shapes[mine])));
             return pairs;
         }
 
         /// <summary>A body placed into a lighter or earlier-made one's place is pushed out of it.</summary>
-        static void PushOut(Rigidbody2D body, List<Collider2D> solid)
+        static void PushOut(Rigidbody2D body)
         {
-            foreach (Collider2D mine in solid.Where(c => c.gameObject == body.gameObject).ToList())
-                foreach (Collider2D other in solid)
-                {
-                    if (other.gameObject == body.gameObject || !Near(ShapeOf(mine, Vector2.zero), ShapeOf(other, Vector2.zero), 0)) continue;
-                    Rigidbody2D otherBody = BodyOf(other);
-                    if (otherBody != null && (otherBody.mass < body.mass || (otherBody.mass == body.mass && otherBody.id > body.id))) continue;
-                    double depth = Depth(ShapeOf(other, Vector2.zero), ShapeOf(mine, Vector2.zero), out double nx, out double ny);
-                    if (depth > 1e-4) Slide(body, solid, new Vector2((float)(nx * depth), (float)(ny * depth)));
-                }
+            List<int> own = Own(body.gameObject);
+            PairsOf(own, 0, pushPairs);
+            for (int k = 0; k < pushPairs.Count; k++)
+            {
+                var (mine, other, depth) = pushPairs[k];
+                Rigidbody2D otherBody = BodyOf(solid[other]);
+                if (depth <= 1e-4 || (otherBody != null && (otherBody.mass < body.mass || (otherBody.mass == body.mass && otherBody.id > body.id)))) continue;
+                double now = Depth(shapes[other], shapes[mine], out double nx, out double ny);
+                if (now > 1e-4) Slide(body, own, new Vector2((float)(nx * now), (float)(ny * now)));
+            }
         }
 
         /// <summary>Moves a body as far along its way as nothing blocks, and tells which collider blocked it.</summary>
-        static Collider2D Slide(Rigidbody2D body, List<Collider2D> solid, Vector2 way)
+        static int Slide(Rigidbody2D body, List<int> own, Vector2 way)
         {
-            var pairs = PairsOf(body, solid, way.magnitude);
-            Collider2D by = null;
+            var pairs = PairsOf(own, way.magnitude, slidePairs);
             float free = 1f;
-            if (Blocked(pairs, way, out by))
+            if (Blocked(pairs, way, out int by) && !Blocked(pairs, way / 1024f, out by))
             {
                 float lo = 0f, hi = 1f;
                 for (int i = 0; i < 10; i++)
                 {
                     float mid = (lo + hi) * 0.5f;
-                    if (Blocked(pairs, way * mid, out Collider2D hit)) { hi = mid; by = hit; }
+                    if (Blocked(pairs, way * mid, out int hit)) { hi = mid; by = hit; }
                     else lo = mid;
                 }
                 free = lo;
             }
+            else if (by >= 0) free = 0f;
             body.transform.position += (Vector3)(way * free);
+            foreach (int mine in own) shapes[mine] = ShapeOf(solid[mine], Vector2.zero);
             return by;
         }
 
-        static void Move(Rigidbody2D body, List<Collider2D> solid, Vector2 way)
+        static void Move(Rigidbody2D body, Vector2 way)
         {
-            if (way.x == 0f && way.y == 0f) return;
-            Collider2D by = Slide(body, solid, way);
-            if (by == null) return;
-            Rigidbody2D other = BodyOf(by);
-            if (other != null) other.velocity += body.velocity * (body.mass / other.mass);
-            Collider2D mine = solid.First(c => c.gameObject == body.gameObject);
-            if (contacts.TryAdd(Key(mine, by), (mine, by))) Tell("OnCollisionEnter2D", mine, by);
+            List<int> own = Own(body.gameObject);
+            if ((way.x == 0f && way.y == 0f) || own.Count == 0)
+            {
+                body.transform.position += (Vector3)way;
+                return;
+            }
+            int hit = Slide(body, own, way);
+            if (hit < 0) return;
+            Collider2D mine = solid[own[0]], by = solid[hit];
+            if (contacts.TryAdd(Key(mine, by), (mine, by)))
+            {
+                // A hit, not a resting contact: the momentum goes on to the body hit.
+                Rigidbody2D other = BodyOf(by);
+                if (other != null) other.velocity += body.velocity * (body.mass / other.mass);
+                Tell("OnCollisionEnter2D", mine, by);
+            }
             body.velocity = Vector2.zero;
         }
 
@@ -264,18 +331,25 @@ namespace UnityEngine
         }
 
         /// <summary>Colliders that touch, one of them with a body, are in contact; new contacts enter, lost ones exit.</summary>
-        static void Contacts(List<Collider2D> solid)
+        static void Contacts()
         {
-            var shapes = solid.Where(c => !c.Dead).Select(c => (col: c, shape: ShapeOf(c, Vector2.zero), body: BodyOf(c) != null)).ToList();
             var now = new Dictionary<(int, int), (Collider2D, Collider2D)>();
-            for (int i = 0; i < shapes.Count; i++)
-                for (int j = i + 1; j < shapes.Count; j++)
+            bool[] body = new bool[solid.Length];
+            for (int i = 0; i < solid.Length; i++)
+                if (!solid[i].Dead)
                 {
-                    var a = shapes[i];
-                    var b = shapes[j];
-                    if ((!a.body && !b.body) || a.col.gameObject == b.col.gameObject || !Near(a.shape, b.shape, Margin)) continue;
-                    if (Depth(a.shape, b.shape) > -Margin) now[Key(a.col, b.col)] = (a.col, b.col);
+                    shapes[i] = ShapeOf(solid[i], Vector2.zero);
+                    body[i] = BodyOf(solid[i]) != null;
                 }
+            for (int i = 0; i < solid.Length; i++)
+            {
+                if (solid[i].Dead || big.Contains(i)) continue;
+                foreach (int j in Around(i, Margin))
+                {
+                    if (solid[j].Dead || (!body[i] && !body[j]) || ReferenceEquals(owners[i], owners[j]) || !Near(shapes[i], shapes[j], Margin)) continue;
+                    if (Depth(shapes[i], shapes[j]) > -Margin) now[Key(solid[i], solid[j])] = (solid[i], solid[j]);
+                }
+            }
             foreach (var pair in contacts.ToList())
                 if (!now.ContainsKey(pair.Key))
                 {
