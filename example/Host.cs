@@ -14,6 +14,7 @@ public static class Host
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         Engine.Load(scene);
+        Engine.Frame();
     }
 
     static Vector2 ToScreen(float x, float y)
@@ -45,6 +46,7 @@ public static class Host
             case "scene":
                 UnityEngine.SceneManagement.SceneManager.LoadScene(rest);
                 Engine.Frame();
+                Engine.Frame();
                 break;
             case "wait":
                 Engine.Run(N(1));
@@ -67,17 +69,17 @@ public static class Host
                 Pinch(N(1), N(2));
                 break;
             case "set":
-                Slider slider = Engine.FindAny(w[1])?.GetComponent<Slider>();
-                if (slider != null) { if (Control<Slider>(w[1]) != null) slider.value = float.Parse(last, CultureInfo.InvariantCulture); }
-                else Control<Dropdown>(w[1]).value = int.Parse(last);
+                if (Engine.FindAny(w[1])?.GetComponent<Slider>() != null) { Slider slider = Control<Slider>(w[1]); if (slider != null) slider.value = float.Parse(last, CultureInfo.InvariantCulture); }
+                else { Dropdown dropdown = Control<Dropdown>(w[1]); if (dropdown != null) dropdown.value = int.Parse(last); }
                 Engine.Frame();
                 break;
             case "type":
-                Control<InputField>(w[1]).text = last;
+                InputField field = Control<InputField>(w[1]);
+                if (field != null) field.text = last;
                 Engine.Frame();
                 break;
             case "press":
-                Control<Button>(rest).onClick.Invoke();
+                Control<Button>(rest)?.onClick.Invoke();
                 Engine.Frame();
                 break;
             case "show":

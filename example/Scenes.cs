@@ -194,7 +194,7 @@ public static class Scenes
     }
 
     /// <summary>What every game scene holds: camera, system, globe, effects, bonus words and sounds.</summary>
-    static GameObject World(bool plays, GameObject levelDoneNotification = null)
+    static GameObject World(GameObject levelDoneNotification = null)
     {
         GameObject camera = Obj("Main Camera");
         camera.tag = "MainCamera";
@@ -203,34 +203,6 @@ public static class Scenes
         camera.AddComponent<Camera_Script>();
         GameObject system = Obj("System");
         Add<Sky_Script>(system, s => { s.star = star; s.sky = sky; });
-        if (plays)
-        {
-            Add<Build_Script>(system, b =>
-            {
-                b._explosion = explosion;
-                b._brick = materials["Brick"];
-                b._plank = materials["Plank"];
-                b._dynamit = materials["Dynamit"];
-                b._bus = materials["Bus"];
-                b._rock = materials["Rock"];
-                b._crate = materials["Crate"];
-                b._log = materials["Log"];
-            });
-            Add<Weaponary_Script>(system, w =>
-            {
-                w.noObject = noObject;
-                w.bomb = weapons["Bomb"];
-                w.proximityBomb = weapons["ProximityBomb"];
-                w.dynamit = weapons["Dynamit"];
-                w.basketball = weapons["Basketball"];
-                w.anvil = weapons["Anvil"];
-                w.nuke = weapons["Nuke"];
-                w.weight = weapons["Weight"];
-                w.remoteBomb = weapons["RemoteBomb"];
-                w.meteor = weapons["Meteor"];
-            });
-            system.AddComponent<System_Script>();
-        }
         GameObject globe = Obj("Globe", 0f, -250f);
         globe.AddComponent<CircleCollider2D>().radius = 246f;
         globe.AddComponent<PointEffector2D>();
@@ -245,9 +217,45 @@ public static class Scenes
         return system;
     }
 
+    /// <summary>What the System holds where the scene plays.</summary>
+    static void Plays(GameObject system)
+    {
+        Add<Build_Script>(system, b =>
+        {
+            b._explosion = explosion;
+            b._brick = materials["Brick"];
+            b._plank = materials["Plank"];
+            b._dynamit = materials["Dynamit"];
+            b._bus = materials["Bus"];
+            b._rock = materials["Rock"];
+            b._crate = materials["Crate"];
+            b._log = materials["Log"];
+        });
+        Add<Weaponary_Script>(system, w =>
+        {
+            w.noObject = noObject;
+            w.bomb = weapons["Bomb"];
+            w.proximityBomb = weapons["ProximityBomb"];
+            w.dynamit = weapons["Dynamit"];
+            w.basketball = weapons["Basketball"];
+            w.anvil = weapons["Anvil"];
+            w.nuke = weapons["Nuke"];
+            w.weight = weapons["Weight"];
+            w.remoteBomb = weapons["RemoteBomb"];
+            w.meteor = weapons["Meteor"];
+        });
+        system.AddComponent<System_Script>();
+    }
+
     static void Sandbox(float size, GameObject levelDoneNotification)
     {
-        GameObject system = World(true, levelDoneNotification);
+        GameObject system = World(levelDoneNotification);
+        // The meter starts before the building is made, so that it measures from that building.
+        GameObject hud = Obj("HUD");
+        hud.AddComponent<Canvas>();
+        Text counter = Label("DestructionCounter", hud);
+        Add<DestructionMeter_Script>(counter.gameObject, d => { d.destructionMeter_text = counter; d.achievement = achievement; d.glitter = glitter; });
+        Plays(system);
         var build = system.GetComponent<Build_Script>();
         var weaponary = system.GetComponent<Weaponary_Script>();
         var systemScript = system.GetComponent<System_Script>();
@@ -274,8 +282,6 @@ public static class Scenes
         gravity.onValueChanged.AddListener(v => { control.SetText(); systemScript.SetGravity(); });
         time.onValueChanged.AddListener(v => systemScript.SetTimeScale());
 
-        GameObject hud = Obj("HUD");
-        hud.AddComponent<Canvas>();
         systemScript.cost_text = Label("CostText", hud);
         systemScript.fps_text = Label("FpsText", hud);
         Button toggle = Button("ToggleMenu", hud, null);
@@ -295,8 +301,6 @@ public static class Scenes
         Button("SoundButton", hud, systemScript.ToggleSound);
         Button("HideUI", hud, () => { foreach (UI_Script c in controls) c.Hide(); });
         Button("ShowUI", hud, () => { foreach (UI_Script c in controls) c.Show(); });
-        Text counter = Label("DestructionCounter", hud);
-        Add<DestructionMeter_Script>(counter.gameObject, d => { d.destructionMeter_text = counter; d.achievement = achievement; d.glitter = glitter; });
 
         Add<Landscape_Script>(Obj("Landscape"), l => { l.tree = tree; l.cloud = cloud; l.bus = materials["Bus"]; l.grass = grass; });
         Art(Obj("Sun", 30f, 40f)).AddComponent<Sun_Script>();
@@ -357,7 +361,7 @@ public static class Scenes
 
     static void StartMenu()
     {
-        World(false);
+        World();
         GameObject title = Obj("Title_Animation", 0f, 10f);
         Add<TitleAnimation_Script>(title, t => { t.letter = letter; t.star = titleStar; });
         title.AddComponent<BoxCollider2D>().size = new Vector2(28f, 2f);

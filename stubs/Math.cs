@@ -75,7 +75,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random(0);
+        static System.Random random = new System.Random();
         public static void InitState(int seed) { random = new System.Random(seed); }
         /// <summary>The maximum is excluded; an empty range gives min.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
