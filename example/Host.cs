@@ -86,7 +86,9 @@ public static class Host
                 Show();
                 break;
             case "look":
-                Look(rest);
+                GameObject found = Engine.FindAny(rest);
+                if (found == null) Engine.Print("no object " + rest);
+                else Look(found);
                 break;
             default:
                 Engine.Print("unknown command: " + w[0]);
@@ -140,16 +142,11 @@ public static class Host
         Engine.Print("objects: " + string.Join(", ", Engine.SceneObjects.GroupBy(o => o.name).OrderBy(g => g.Key, StringComparer.Ordinal).Select(g => g.Key + " " + g.Count())));
     }
 
-    static void Look(string name)
+    /// <summary>An object's pose, looks and flags, then its children's.</summary>
+    static void Look(GameObject go)
     {
-        GameObject go = Engine.FindAny(name);
-        if (go == null)
-        {
-            Engine.Print("no object " + name);
-            return;
-        }
         Transform t = go.transform;
-        string line = name + ": position " + F(t.position.x) + " " + F(t.position.y) + " angle " + F(t.eulerAngles.z) + " scale " + F(t.localScale.x) + " " + F(t.localScale.y) + " active " + go.activeInHierarchy;
+        string line = go.name + ": position " + F(t.position.x) + " " + F(t.position.y) + " angle " + F(t.eulerAngles.z) + " scale " + F(t.localScale.x) + " " + F(t.localScale.y) + " active " + go.activeInHierarchy;
         SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
         Image image = go.GetComponent<Image>();
         Sprite sprite = renderer != null ? renderer.sprite : image?.sprite;
@@ -158,5 +155,6 @@ public static class Host
         if (colour != null) line += " colour " + F(colour.Value.r) + " " + F(colour.Value.g) + " " + F(colour.Value.b) + " " + F(colour.Value.a);
         if (renderer != null) line += " layer " + renderer.sortingLayerName;
         Engine.Print(line);
+        for (int i = 0; i < t.childCount; i++) Look(t.GetChild(i).gameObject);
     }
 }

@@ -340,7 +340,7 @@ public static class Scenes
         }
         for (int i = 0; i < Buildings.Length; i++)
         {
-            Button b = Button(Buildings[i], null, () => { }, 14f, 8f - 2.5f * i);
+            Button b = Button(Buildings[i], null, null, 14f, 2f - 2.5f * i);
             b.tag = "Building";
             Add<PrefabBuilding_Script>(b.gameObject, p =>
             {
@@ -364,7 +364,7 @@ public static class Scenes
         World();
         GameObject title = Obj("Title_Animation", 0f, 10f);
         Add<TitleAnimation_Script>(title, t => { t.letter = letter; t.star = titleStar; });
-        title.AddComponent<BoxCollider2D>().size = new Vector2(28f, 2f);
+        Add<BoxCollider2D>(title, c => { c.size = new Vector2(28f, 2f); c.isTrigger = true; });
         var change = title.AddComponent<ChangeScene_Script>();
         change.explosion = explosion;
         var ads = title.AddComponent<Tappx_Script>();

@@ -229,8 +229,10 @@ namespace UnityEngine
 
         static bool Blocked(List<(int mine, int other, double depth)> pairs, Vector2 offset, out int by)
         {
+            // A move may go a hundredth of its length deeper, so that pieces turned a little apart slide past each other.
+            double allowed = Slack + 0.01 * offset.magnitude;
             foreach (var p in pairs)
-                if (Depth(shapes[p.other], Moved(shapes[p.mine], offset)) > Math.Max(p.depth, 0) + Slack)
+                if (Depth(shapes[p.other], Moved(shapes[p.mine], offset)) > Math.Max(p.depth, 0) + allowed)
                 {
                     by = p.other;
                     return true;
@@ -275,18 +277,18 @@ namespace UnityEngine
                 Rigidbody2D otherBody = BodyOf(solid[other]);
                 if (depth <= 1e-4 || (otherBody != null && (otherBody.mass < body.mass || (otherBody.mass == body.mass && otherBody.id > body.id)))) continue;
                 double now = Depth(shapes[other], shapes[mine], out double nx, out double ny);
-                if (now > 1e-4) Slide(body, own, new Vector2((float)(nx * now), (float)(ny * now)));
+                if (now > 1e-4) Slide(body, own, new Vector2((float)(nx * now), (float)(ny * now)), out _);
             }
         }
 
-        /// <summary>Moves a body as far along its way as nothing blocks, and tells which collider blocked it.</summary>
-        static int Slide(Rigidbody2D body, List<int> own, Vector2 way)
+        /// <summary>Moves a body as far along its way as nothing blocks, and tells which collider blocked it and the way out of it.</summary>
+        static int Slide(Rigidbody2D body, List<int> own, Vector2 way, out Vector2 normal)
         {
             var pairs = PairsOf(own, way.magnitude, slidePairs);
-            float free = 1f;
+            float free = 1f, hi = 1f;
             if (Blocked(pairs, way, out int by) && !Blocked(pairs, way / 1024f, out by))
             {
-                float lo = 0f, hi = 1f;
+                float lo = 0f;
                 for (int i = 0; i < 10; i++)
                 {
                     float mid = (lo + hi) * 0.5f;
@@ -296,11 +298,19 @@ namespace UnityEngine
                 free = lo;
             }
             else if (by >= 0) free = 0f;
+            normal = Vector2.zero;
+            if (by >= 0)
+            {
+                int mine = pairs.First(p => p.Item2 == by).Item1;
+                Depth(shapes[by], Moved(shapes[mine], way * hi), out double nx, out double ny);
+                normal = new Vector2((float)nx, (float)ny);
+            }
             body.transform.position += (Vector3)(way * free);
             foreach (int mine in own) shapes[mine] = ShapeOf(solid[mine], Vector2.zero);
             return by;
         }
 
+        /// <summary>A blocked body loses the speed it had into the blocker, and its sliding slows by half that.</summary>
         static void Move(Rigidbody2D body, Vector2 way)
         {
             List<int> own = Own(body.gameObject);
@@ -309,17 +319,16 @@ namespace UnityEngine
                 body.transform.position += (Vector3)way;
                 return;
             }
-            int hit = Slide(body, own, way);
+            int hit = Slide(body, own, way, out Vector2 n);
             if (hit < 0) return;
             Collider2D mine = solid[own[0]], by = solid[hit];
-            if (contacts.TryAdd(Key(mine, by), (mine, by)))
-            {
-                // A hit, not a resting contact: the momentum goes on to the body hit.
-                Rigidbody2D other = BodyOf(by);
-                if (other != null) other.velocity += body.velocity * (body.mass / other.mass);
-                Tell("OnCollisionEnter2D", mine, by);
-            }
-            body.velocity = Vector2.zero;
+            // The momentum into the blocker goes on to it, if it is a body.
+            Rigidbody2D other = BodyOf(by);
+            if (other != null) other.velocity += n * Math.Min(0f, Vector2.Dot(body.velocity, n)) * (body.mass / other.mass);
+            if (contacts.TryAdd(Key(mine, by), (mine, by))) Tell("OnCollisionEnter2D", mine, by);
+            Vector2 into = n * Math.Min(0f, Vector2.Dot(body.velocity, n)), along = body.velocity - into;
+            float loss = 0.5f * into.magnitude, speed = along.magnitude;
+            body.velocity = speed > loss ? along * (1f - loss / speed) : Vector2.zero;
         }
 
         static (int, int) Key(Collider2D a, Collider2D b) { return a.id < b.id ? (a.id, b.id) : (b.id, a.id); }
