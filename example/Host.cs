@@ -138,6 +138,8 @@ public static class Host
         {
             Text text = go.GetComponent<Text>();
             if (text != null && text.enabled) Engine.Print("text " + go.name + ": " + text.text.Replace("\n", "|"));
+            Dropdown dropdown = go.GetComponent<Dropdown>();
+            if (dropdown != null) Engine.Print("dropdown " + go.name + ": " + dropdown.value + " of " + string.Join("|", dropdown.options.Select(o => o.text)));
         }
         Engine.Print("objects: " + string.Join(", ", Engine.SceneObjects.GroupBy(o => o.name).OrderBy(g => g.Key, StringComparer.Ordinal).Select(g => g.Key + " " + g.Count())));
     }

@@ -79,7 +79,7 @@ public class Build_Script : MonoBehaviour {
                 break;
             case 3:Build.BuildHouse(Build.houseA, Build.houseB, new Vector2(0, -3.8f), Build.GetLevels((int)sizeSlider.value, 3), Build.GetLevels((int)sizeSlider.value, 3));
                 break;
-            case 4: Build.BuildHouse(Build.towerA, Build.towerA, new Vector2(0,-3.8f), 3, Build.GetLevels((int)sizeSlider.value, 4));
+            case 4: Build.BuildHouse(Build.towerA, Build.towerB, new Vector2(0,-3.8f), 3, Build.GetLevels((int)sizeSlider.value, 4));
                 break;
             case 5:Build.BuildCastle(new Vector2(0, -3.4f));
                 break;

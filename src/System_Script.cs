@@ -20,10 +20,14 @@ public class System_Script : MonoBehaviour
     {
         Scene currentScene = SceneManager.GetActiveScene();
         // Any scene other than "Sandbox Mode" switches to mode 1, which turns on collision
-        // destruction; the field is static and is never reset to 0 here.
+        // destruction; "Sandbox Mode" sets mode 0 again, since the field is static.
         if(currentScene.name != "Sandbox Mode")
         {
             gameMode = (int)1;
+        }
+        else
+        {
+            gameMode = (int)0;
         }
         print("Scene Name: " + SceneManager.GetActiveScene().name + " therefor Gamemode is: " + gameMode);
 
