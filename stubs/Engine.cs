@@ -149,7 +149,9 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj)
         {
-            if (obj) toDestroy.Add(obj);
+            if (!obj) return;
+            obj.doomed = true;
+            toDestroy.Add(obj);
         }
 
         static void EndOfFrame()

@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         static int lastId;
         internal readonly int id = ++lastId;
-        internal bool destroyed;
+        internal bool destroyed, doomed;
         string objectName;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }

@@ -172,8 +172,9 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            List<GameObject> scene = Engine.SceneObjects.ToList();
-            List<Collider2D> all = scene.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => !c.Dead && c.enabled).ToList();
+            // What is to be destroyed at the end of this frame takes no part, as in the engine, where physics comes first.
+            List<GameObject> scene = Engine.SceneObjects.Where(o => !o.doomed).ToList();
+            List<Collider2D> all = scene.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => !c.Dead && !c.doomed && c.enabled).ToList();
             solid = all.Where(c => !c.isTrigger).ToArray();
             shapes = new Shape[solid.Length];
             owners = new GameObject[solid.Length];

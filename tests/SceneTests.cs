@@ -1,0 +1,105 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs 2, 10, 11, 12 and 15 of JOBS.md: the materials menu, moving between scenes, the start menu, the level and the food app.</summary>
+public class SceneTests
+{
+    static string Slot(string building, int index) { return Play.At(building).GetChild(index).GetComponent<Image>().sprite.name; }
+
+    [Fact]
+    public void MaterialDroppedOnASlotBuildsThatBuildingOfIt()
+    {
+        Play.Start("Sandbox Mode", "press MenuButton", "wait 0.1");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(("Plank", "Brick"), (Slot("House", 0), Slot("House", 1)));
+        Play.Do("press Brick", "click 12.5 2", "press Log", "click 12.5 -5.5", "press Rock", "click 11 -5.5", "press Brick", "click 12.5 -8", "press Plank", "click 11 -8");
+        Assert.Equal(("Brick", "Log", "Rock", "Brick", "Plank"), (Slot("Stack", 0), Slot("House", 0), Slot("House", 1), Slot("Tower", 0), Slot("Tower", 1)));
+        Assert.Null(Play.Find("MaterialTransport").GetComponent<SpriteRenderer>().sprite);
+        Play.Do("swipe 14 0 14 3 0.2", "swipe -15 0 -15 -2 0.2");
+        Assert.Equal((5f, 5f, 6f), (Play.At("Stack").position.y, Play.At("Stack").GetChild(0).position.y, (float)System.Math.Round(Play.At("Crate").position.y)));
+        Play.Do("press ToMainButton", "wait 0.1", "set BuildMenu 0", "set SizeSlider 9");
+        Assert.Equal((9, 0), (Play.Count("Brick(Clone)"), Play.Count("Crate(Clone)")));
+        Play.Do("set SizeSlider 12", "set BuildMenu 3");
+        Assert.Equal((8, 4), (Play.Count("Rock(Clone)"), Play.Count("Log(Clone)")));
+        Play.Do("set SizeSlider 9", "set BuildMenu 4");
+        Assert.Equal((6, 3), (Play.Count("Brick(Clone)"), Play.Count("Plank(Clone)")));
+    }
+
+    [Fact]
+    public void ButtonsMoveBetweenTheScenes()
+    {
+        Play.Start("Sandbox Mode", "press MenuButton", "wait 0.1", "press ToMainButton", "wait 0.1");
+        GameObject system = Play.Find("System");
+        Assert.Equal("Sandbox Mode", SceneManager.GetActiveScene().name);
+        Assert.Contains("Load: Sandbox Mode", Play.Do("press ReloadButton", "wait 0.1"));
+        Assert.True(system == null && Play.Find("System") != null);
+        Play.Do("press StartMenuButton", "wait 0.1");
+        Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void StartMenuSpellsTheTitleSlidesTilesAndPlaysTheCentredLevel()
+    {
+        Play.Start("StartMenu", "wait 3.5");
+        Assert.Equal("Physic Destruction World", string.Concat(Engine.SceneObjects.Where(o => o.GetComponent<Letter_Script>() != null).Select(o => o.GetComponent<Text>().text)));
+        Assert.True(Play.Count("TitleStar(Clone)") > 0);
+        Assert.Matches(@"^\d+d\d+h\d+m\d+s$", Play.Text("UpdateAnnouncement"));
+        Assert.Equal("Rate", Play.Find("Rate").GetComponent<SpriteRenderer>().sortingLayerName);
+        Assert.Contains("url: https://play.google.com/store/apps/details?id=com.example.game", Play.Do("click -14 -1"));
+        Play.Do("swipe 0 3 -3 3 0.2");
+        Assert.Equal(-3f, Play.At("Sandbox Mode").position.x, 1);
+        Assert.Contains("sound: Domino volume 1", Play.Do("click 5 3"));
+        Assert.Equal(0f, Play.At("Domino").position.x, 1);
+        string log = Play.Do("wait 7", "press Title_Animation", "wait 0.1");
+        Assert.Contains("ad: interstitial shown", log);
+        Assert.True(Play.Count("Explosion(Clone)") == 1 && Play.Find("P").GetComponent<Rigidbody2D>().velocity.x < -1f);
+        Play.Do("wait 0.5");
+        Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
+        Play.Do("wait 0.2");
+        Assert.Equal("Domino", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void LevelCountsLowersItsRingAndEndsWellDone()
+    {
+        Play.Start("Domino", "wait 1.2");
+        Assert.Equal(50, Play.Count("Rock(Clone)"));
+        Assert.True(Play.Find("System").GetComponent<Build_Script>().objects.Count > 50);
+        Assert.Equal(50, Play.Count("Marker(Clone)"));
+        Assert.Equal(10f - 20.87f, Play.At("Marker(Clone)").position.y, 1);
+        Assert.StartsWith("Destruction:\n", Play.Text("DestructionText"));
+        float pointer = Play.At("Pointer").eulerAngles.z;
+        string log = Play.Do("set BuildMenu 0", "set SizeSlider 36", "wait 1.5", "set WeaponMenu 1", "swipe 0 3 0 3 0.1", "wait 3");
+        Assert.Contains("sound: Crack_Sound", log);
+        Assert.NotEqual(pointer, Play.At("Pointer").eulerAngles.z);
+        Play.Do("wait 7");
+        Assert.True(Play.At("Marker(Clone)").position.y < 5f - 20.87f + 0.1f);
+        Assert.Equal("Well Done!", Play.Text("LevelDoneText"));
+        Assert.Contains("url: https://play.google.com/store/apps/details?id=com.example.crashdemo", Play.Do("click -2 3.5"));
+        Assert.Contains("android: startActivity android.content.Intent.createChooser(android.content.Intent [setAction(android.content.Intent.ACTION_SEND), setType(text/plain)", Play.Do("click 2 4"));
+        Play.Do("scene Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "wait 1");
+        Assert.Equal(0, System_Script.gameMode);
+        Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
+    }
+
+    [Fact]
+    public void FoodSearchFillsTheListAndThePickFillsTheTexts()
+    {
+        Play.Start("Food", "wait 0.1", "type SearchField nuss");
+        Assert.Equal("3\nErgebnisse", Play.Text("SearchNumber"));
+        Assert.Equal(new[] { "Walnuss", "Haselnuss", "Erdnuss" }, Play.Find("FoodDropdown").GetComponent<Dropdown>().options.Select(o => o.text));
+        Play.Do("set FoodDropdown 2");
+        Assert.Equal(("Erdnuss", "15600 mg/100g", "Unbekannt", "Unbekannt"), (Play.Text("FoodName"), Play.Text("LS"), Play.Text("ALS"), Play.Text("V")));
+        Assert.StartsWith("Davon kann ich 0.0115", Play.Text("Calc"));
+        Assert.True(Play.Find("Background").GetComponent<SpriteRenderer>().color.g < 1f);
+        Play.Do("type SearchField Paranüsse");
+        Assert.Equal("Paranuesse", Play.Find("FoodDropdown").GetComponent<Dropdown>().options.Single().text);
+        Assert.False(Play.Find("GoogleButton").activeSelf);
+        Play.Do("type SearchField Pizza");
+        Assert.True(Play.Find("GoogleButton").activeSelf);
+        Assert.Contains("url: https://www.google.de/search?ei=MRiLWvufHY3hkgW25Y1o&q=Pizza linols", Play.Do("press GoogleButton"));
+    }
+}
