@@ -33,13 +33,13 @@ public static class Scenes
         explosion.AddComponent<PointEffector2D>();
         explosion.AddComponent<Explosion_Script>();
 
-        Material("Crate", 1f, 1f, 30f);
-        Material("Brick", 2f, 1f, 40f).AddComponent<Brick_Script>();
-        Material("Plank", 5f, 0.2f, 15f);
-        Material("Log", 4f, 0.5f, 25f);
-        Material("Rock", 2f, 2f, 80f);
-        Material("Bus", 6f, 2.5f, 500f);
-        Material("Dynamit", 0.5f, 1f, 10f);
+        Material("Crate", 1f, 1f, 15f);
+        Material("Brick", 2f, 1f, 25f).AddComponent<Brick_Script>();
+        Material("Plank", 5f, 0.2f, 10f);
+        Material("Log", 4f, 0.5f, 15f);
+        Material("Rock", 2f, 2f, 50f);
+        Material("Bus", 6f, 2.5f, 300f);
+        Material("Dynamit", 0.5f, 1f, 8f);
 
         Weapon("Basketball", 2f, 1f).AddComponent<CircleCollider2D>().radius = 0.5f;
         Add<Bomb_Script>(Weapon("Bomb", 10f), b => { b.explosion = explosion; b.smoke = smoke; });

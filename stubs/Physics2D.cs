@@ -311,7 +311,7 @@ namespace UnityEngine
             return by;
         }
 
-        /// <summary>A blocked body loses the speed it had into the blocker, and its sliding slows by half that.</summary>
+        /// <summary>A blocked body and what blocked it share the speed into each other; its sliding slows by half the speed it lost.</summary>
         static void Move(Rigidbody2D body, Vector2 way)
         {
             List<int> own = Own(body.gameObject);
@@ -323,13 +323,17 @@ namespace UnityEngine
             int hit = Slide(body, own, way, out Vector2 n);
             if (hit < 0) return;
             Collider2D mine = solid[own[0]], by = solid[hit];
-            // The momentum into the blocker goes on to it, if it is a body.
-            Rigidbody2D other = BodyOf(by);
-            if (other != null) other.velocity += n * Math.Min(0f, Vector2.Dot(body.velocity, n)) * (body.mass / other.mass);
+            // A new contact is told with the speeds the two came with.
             if (contacts.TryAdd(Key(mine, by), (mine, by))) Tell("OnCollisionEnter2D", mine, by);
-            Vector2 into = n * Math.Min(0f, Vector2.Dot(body.velocity, n)), along = body.velocity - into;
-            float loss = 0.5f * into.magnitude, speed = along.magnitude;
-            body.velocity = speed > loss ? along * (1f - loss / speed) : Vector2.zero;
+            // Then the two go on together along the contact: the momentum into a body is shared with it, a collider without one takes it all.
+            Rigidbody2D other = BodyOf(by);
+            float vn = Vector2.Dot(body.velocity, n), on = other != null ? Vector2.Dot(other.velocity, n) : 0f;
+            if (vn >= on) return;
+            float common = other == null ? 0f : (body.mass * vn + other.mass * on) / (body.mass + other.mass);
+            if (other != null) other.velocity += n * (common - on);
+            Vector2 along = body.velocity - n * vn;
+            float loss = 0.5f * (common - vn), speed = along.magnitude;
+            body.velocity = n * common + (speed > loss ? along * (1f - loss / speed) : Vector2.zero);
         }
 
         static (int, int) Key(Collider2D a, Collider2D b) { return a.id < b.id ? (a.id, b.id) : (b.id, a.id); }

@@ -50,13 +50,16 @@ public class SandboxTests
     [Fact]
     public void BombAndDynamiteGoOffOnTheirTimersPushingPiecesAndShakingTheCamera()
     {
-        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "set WeaponMenu 1", "swipe 3 -2 3 -2 0.1", "wait 1.7");
+        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "set WeaponMenu 1", "swipe 2 0 2 0 0.1", "wait 1.7");
         Assert.True(Play.Count("Bomb(Clone)") == 1 && Play.Count("Smoke(Clone)") > 0);
-        while (Play.Count("Explosion(Clone)") == 0) Engine.Frame();
-        Assert.True(Time.time > 2f && Play.Count("Bomb(Clone)") == 0);
+        int frames = 0;
+        for (; Play.Count("Explosion(Clone)") == 0; frames++) Engine.Frame();
+        Assert.InRange(frames, 15, 25);
+        Assert.Equal(0, Play.Count("Bomb(Clone)"));
+        Vector2 blast = Play.At("Explosion(Clone)").position;
         Engine.Run(0.05f);
         Assert.NotEqual(0f, Play.At("Main Camera").eulerAngles.z);
-        Assert.True(Engine.SceneObjects.Where(o => o.name == "Crate(Clone)").Max(o => -o.GetComponent<Rigidbody2D>().velocity.x) > 5f);
+        Assert.True(Engine.SceneObjects.Where(o => o.name == "Crate(Clone)").Max(o => Vector2.Dot(o.GetComponent<Rigidbody2D>().velocity, ((Vector2)o.transform.position - blast).normalized)) > 3f);
         string log = Play.Do("wait 1");
         Assert.Equal(0, Play.Count("Explosion(Clone)"));
         Play.Do("press ToggleMenu", "set WeaponMenu 2", "swipe 8 -2 8 -2 0.1", "wait 2.8");
@@ -116,15 +119,15 @@ public class SandboxTests
     public void DestructionMeterRisesToTheAchievementAndRebuildingResetsIt()
     {
         Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "wait 1");
-        Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
-        Play.Do("set WeaponMenu 1", "swipe -3 -2 -3 -2 0.1", "wait 5");
+        Assert.Equal("Destruction:\n0/675", Play.Text("DestructionCounter"));
+        Play.Do("set WeaponMenu 1", "swipe -3 -2 -3 -2 0.1", "wait 6");
         Assert.Equal((1, 100), (Play.Count("Achievement(Clone)"), Play.Count("Glitter(Clone)")));
         float scale = Play.At("RebuildButton").localScale.x;
         Play.Do("wait 0.5");
         Assert.NotEqual(scale, Play.At("RebuildButton").localScale.x);
         Assert.Equal(100, Play.Count("Glitter(Clone)"));
         Play.Do("press RebuildButton", "wait 0.1");
-        Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
+        Assert.Equal("Destruction:\n0/675", Play.Text("DestructionCounter"));
         Assert.Equal(0, Play.Count("Achievement(Clone)"));
     }
 

@@ -72,17 +72,17 @@ public class SceneTests
         Assert.Equal(10f - 20.87f, Play.At("Marker(Clone)").position.y, 1);
         Assert.StartsWith("Destruction:\n", Play.Text("DestructionText"));
         float pointer = Play.At("Pointer").eulerAngles.z;
-        string log = Play.Do("set BuildMenu 0", "set SizeSlider 36", "wait 1.5", "set WeaponMenu 1", "swipe 0 3 0 3 0.1", "wait 3");
+        string log = Play.Do("set BuildMenu 0", "set SizeSlider 36", "wait 1.5", "set WeaponMenu 1", "swipe 2 0 2 0 0.1", "wait 3");
         Assert.Contains("sound: Crack_Sound", log);
         Assert.NotEqual(pointer, Play.At("Pointer").eulerAngles.z);
-        Play.Do("wait 7");
+        Play.Do("wait 5");
         Assert.True(Play.At("Marker(Clone)").position.y < 5f - 20.87f + 0.1f);
         Assert.Equal("Well Done!", Play.Text("LevelDoneText"));
         Assert.Contains("url: https://play.google.com/store/apps/details?id=com.example.crashdemo", Play.Do("click -2 3.5"));
         Assert.Contains("android: startActivity android.content.Intent.createChooser(android.content.Intent [setAction(android.content.Intent.ACTION_SEND), setType(text/plain)", Play.Do("click 2 4"));
         Play.Do("scene Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "wait 1");
         Assert.Equal(0, System_Script.gameMode);
-        Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
+        Assert.Equal("Destruction:\n0/675", Play.Text("DestructionCounter"));
     }
 
     [Fact]
