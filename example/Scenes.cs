@@ -193,16 +193,27 @@ public static class Scenes
         return d;
     }
 
-    /// <summary>What every game scene holds: camera, system, globe, effects, bonus words and sounds.</summary>
-    static GameObject World(GameObject levelDoneNotification = null)
+    static GameObject MainCamera()
     {
         GameObject camera = Obj("Main Camera");
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0f, 0f, -100f);
         camera.AddComponent<Camera>().orthographicSize = 10f;
-        camera.AddComponent<Camera_Script>();
+        return camera;
+    }
+
+    static GameObject Sky()
+    {
         GameObject system = Obj("System");
         Add<Sky_Script>(system, s => { s.star = star; s.sky = sky; });
+        return system;
+    }
+
+    /// <summary>What every game scene holds: camera, system, globe, effects, bonus words and sounds.</summary>
+    static GameObject World(GameObject levelDoneNotification = null)
+    {
+        MainCamera().AddComponent<Camera_Script>();
+        GameObject system = Sky();
         GameObject globe = Obj("Globe", 0f, -250f);
         globe.AddComponent<CircleCollider2D>().radius = 246f;
         globe.AddComponent<PointEffector2D>();
@@ -323,11 +334,8 @@ public static class Scenes
 
     static void Menu()
     {
-        GameObject camera = Obj("Main Camera");
-        camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(0f, 0f, -100f);
-        camera.AddComponent<Camera>().orthographicSize = 10f;
-        Add<Sky_Script>(Obj("System"), s => { s.star = star; s.sky = sky; });
+        MainCamera();
+        Sky();
         GameObject transport = Art(Obj("MaterialTransport"));
         var carrier = transport.AddComponent<MaterialTransport_Script>();
         string[] names = { "Crate", "Brick", "Plank", "Log", "Rock", "Bus", "Dynamit" };
