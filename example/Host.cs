@@ -79,7 +79,10 @@ public static class Host
                 Engine.Frame();
                 break;
             case "press":
-                Control<Button>(rest)?.onClick.Invoke();
+                Button button = Control<Button>(rest);
+                // A button out in the world is reached through its collider.
+                if (button != null && !(button.transform is RectTransform) && button.GetComponent<Collider2D>() == null) Engine.Print(rest + " can't be pressed");
+                else button?.onClick.Invoke();
                 Engine.Frame();
                 break;
             case "show":
