@@ -160,6 +160,8 @@ namespace UnityEngine
         static List<int> big;
         static double smallReach, pad;
 
+        static long CellOf(double at) { return (long)Math.Round(at / Cell); }
+
         static Rigidbody2D BodyOf(Collider2D col) { return col.gameObject.GetComponent<Rigidbody2D>(); }
 
         static List<int> Own(GameObject go)
@@ -193,8 +195,8 @@ namespace UnityEngine
                 if (shapes[i].Reach <= 10)
                 {
                     smallReach = Math.Max(smallReach, shapes[i].Reach);
-                    var cell = (Math.Round(shapes[i].x / Cell), Math.Round(shapes[i].y / Cell));
-                    if (!grid.TryGetValue(((long)cell.Item1, (long)cell.Item2), out List<int> list)) grid[((long)cell.Item1, (long)cell.Item2)] = list = new List<int>();
+                    var cell = (CellOf(shapes[i].x), CellOf(shapes[i].y));
+                    if (!grid.TryGetValue(cell, out List<int> list)) grid[cell] = list = new List<int>();
                     list.Add(i);
                 }
 
@@ -250,9 +252,9 @@ namespace UnityEngine
         {
             near.Clear();
             near.AddRange(big);
-            double r = shapes[mine].Reach + smallReach + reach + pad;
-            for (long cx = (long)Math.Round((shapes[mine].x - r) / Cell); cx <= (long)Math.Round((shapes[mine].x + r) / Cell); cx++)
-                for (long cy = (long)Math.Round((shapes[mine].y - r) / Cell); cy <= (long)Math.Round((shapes[mine].y + r) / Cell); cy++)
+            double r = shapes[mine].Reach + smallReach + reach + pad, x = shapes[mine].x, y = shapes[mine].y;
+            for (long cx = CellOf(x - r); cx <= CellOf(x + r); cx++)
+                for (long cy = CellOf(y - r); cy <= CellOf(y + r); cy++)
                     if (grid.TryGetValue((cx, cy), out List<int> list)) near.AddRange(list);
             return near;
         }
