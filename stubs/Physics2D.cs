@@ -154,13 +154,30 @@ namespace UnityEngine
         static Collider2D[] solid;
         static Shape[] shapes;
         static GameObject[] owners;
-        // Small colliders by grid cell (as they stood at the step's start), so that only those near at hand are tested; big ones always are.
+        // Small colliders by the grid cell of their centre, so that only those near at hand are tested; big ones always are.
         const double Cell = 2;
         static readonly Dictionary<(long, long), List<int>> grid = new Dictionary<(long, long), List<int>>();
         static List<int> big;
-        static double smallReach, pad;
+        static (long, long)[] cells;
+        static double smallReach;
 
         static long CellOf(double at) { return (long)Math.Round(at / Cell); }
+
+        static void Place(int slot)
+        {
+            cells[slot] = (CellOf(shapes[slot].x), CellOf(shapes[slot].y));
+            if (!grid.TryGetValue(cells[slot], out List<int> list)) grid[cells[slot]] = list = new List<int>();
+            list.Add(slot);
+        }
+
+        /// <summary>A moved collider takes its new shape, and its new cell if it left the old one.</summary>
+        static void Update(int slot)
+        {
+            shapes[slot] = ShapeOf(solid[slot], Vector2.zero);
+            if (shapes[slot].Reach > 10 || cells[slot] == (CellOf(shapes[slot].x), CellOf(shapes[slot].y))) return;
+            grid[cells[slot]].Remove(slot);
+            Place(slot);
+        }
 
         static Rigidbody2D BodyOf(Collider2D col) { return col.gameObject.GetComponent<Rigidbody2D>(); }
 
@@ -190,14 +207,13 @@ namespace UnityEngine
                 .Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null && !b.Dead).ToList();
             big = Enumerable.Range(0, solid.Length).Where(i => shapes[i].Reach > 10).ToList();
             grid.Clear();
+            cells = new (long, long)[solid.Length];
             smallReach = 0;
             for (int i = 0; i < solid.Length; i++)
                 if (shapes[i].Reach <= 10)
                 {
                     smallReach = Math.Max(smallReach, shapes[i].Reach);
-                    var cell = (CellOf(shapes[i].x), CellOf(shapes[i].y));
-                    if (!grid.TryGetValue(cell, out List<int> list)) grid[cell] = list = new List<int>();
-                    list.Add(i);
+                    Place(i);
                 }
 
             foreach (GameObject o in scene)
@@ -209,7 +225,6 @@ namespace UnityEngine
                             body.AddForce(((Vector2)body.transform.position - (Vector2)o.transform.position).normalized * effector.forceMagnitude);
                 }
 
-            pad = 0.1 + bodies.Select(b => (double)b.velocity.magnitude * dt).DefaultIfEmpty(0).Max();
             foreach (Rigidbody2D body in bodies) PushOut(body);
             foreach (Rigidbody2D body in bodies.OrderByDescending(b => Ahead(b)).ToList())
                 if (!body.Dead) Move(body, body.velocity * dt);
@@ -252,7 +267,7 @@ namespace UnityEngine
         {
             near.Clear();
             near.AddRange(big);
-            double r = shapes[mine].Reach + smallReach + reach + pad, x = shapes[mine].x, y = shapes[mine].y;
+            double r = shapes[mine].Reach + smallReach + reach, x = shapes[mine].x, y = shapes[mine].y;
             for (long cx = CellOf(x - r); cx <= CellOf(x + r); cx++)
                 for (long cy = CellOf(y - r); cy <= CellOf(y + r); cy++)
                     if (grid.TryGetValue((cx, cy), out List<int> list)) near.AddRange(list);
@@ -309,7 +324,7 @@ namespace UnityEngine
                 normal = new Vector2((float)nx, (float)ny);
             }
             body.transform.position += (Vector3)(way * free);
-            foreach (int mine in own) shapes[mine] = ShapeOf(solid[mine], Vector2.zero);
+            foreach (int mine in own) Update(mine);
             return by;
         }
 
@@ -334,7 +349,7 @@ namespace UnityEngine
             float common = other == null ? 0f : (body.mass * vn + other.mass * on) / (body.mass + other.mass);
             if (other != null) other.velocity += n * (common - on);
             Vector2 along = body.velocity - n * vn;
-            float loss = 0.5f * (common - vn), speed = along.magnitude;
+            float loss = Math.Max(0f, 0.5f * (common - vn)), speed = along.magnitude;
             body.velocity = n * common + (speed > loss ? along * (1f - loss / speed) : Vector2.zero);
         }
 
@@ -354,7 +369,7 @@ namespace UnityEngine
             for (int i = 0; i < solid.Length; i++)
                 if (!solid[i].Dead)
                 {
-                    shapes[i] = ShapeOf(solid[i], Vector2.zero);
+                    Update(i);
                     body[i] = BodyOf(solid[i]) != null;
                 }
             for (int i = 0; i < solid.Length; i++)
