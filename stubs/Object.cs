@@ -2,6 +2,7 @@
 // Transform and RectTransform, with the plain behaviour the game's scripts call and no rendering.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -85,20 +86,8 @@ namespace UnityEngine
             return added;
         }
 
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Engine.objects)
-                if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var found = new List<GameObject>();
-            foreach (GameObject go in Engine.objects)
-                if (!go.destroyed && go.tag == tag && go.activeInHierarchy) found.Add(go);
-            return found.ToArray();
-        }
+        public static GameObject Find(string name) { return Engine.SceneObjects.FirstOrDefault(go => go.name == name); }
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects.Where(go => go.tag == tag).ToArray(); }
     }
 
     public class Component : Object
