@@ -16,7 +16,7 @@ public static class Scenes
     static readonly Dictionary<string, GameObject> weapons = new Dictionary<string, GameObject>();
 
     public static readonly string[] Buildings = { "Stack", "Pyramid", "Wall", "House", "Tower", "Castle", "Charthouse" };
-    public static readonly string[] Weapons = { "Basketball", "Bomb", "Dynamit", "ProximityBomb", "Anvil", "Nuke", "Weight", "RemoteBomb", "Meteor" };
+    public static readonly string[] Weapons = { "Basketball", "Bomb", "Dynamit", "ProximityBomb", "Rock", "Nuke", "Weight", "RemoteBomb", "Meteor" };
 
     /// <summary>Makes the prefabs once and names a builder for each scene.</summary>
     public static void Register()
@@ -41,11 +41,12 @@ public static class Scenes
         Material("Bus", 6f, 2.5f, 300f);
         Material("Dynamit", 0.5f, 1f, 8f);
 
-        Weapon("Basketball", 2f, 1f).AddComponent<CircleCollider2D>().radius = 0.5f;
+        Weapon("Basketball", 2f, 0f).AddComponent<CircleCollider2D>().radius = 0.5f;
         Add<Bomb_Script>(Weapon("Bomb", 10f), b => { b.explosion = explosion; b.smoke = smoke; });
         Add<Dynamit_Script>(Weapon("Dynamit", 5f, 0.5f, 1f), d => d.explosion = explosion);
         Add<ProximityBomb_Script>(Weapon("ProximityBomb", 10f), b => { b.explosion = explosion; b.smoke = smoke; });
-        Weapon("Anvil", 100f, 1.5f, 1f);
+        // The anvil's prefab is named as Weapon_Script prices it.
+        Weapon("Rock", 100f, 1.5f, 1f);
         Weapon("Nuke", 200f, 1f, 2f).AddComponent<Nuke_Script>().explosion = explosion;
         Weapon("Weight", 500f, 2f, 2f).AddComponent<Weight_Script>();
         Add<RemoteBomb_Script>(Weapon("RemoteBomb", 10f), b => { b.explosion = explosion; b.smoke = smoke; });
@@ -249,7 +250,7 @@ public static class Scenes
             w.proximityBomb = weapons["ProximityBomb"];
             w.dynamit = weapons["Dynamit"];
             w.basketball = weapons["Basketball"];
-            w.anvil = weapons["Anvil"];
+            w.anvil = weapons["Rock"];
             w.nuke = weapons["Nuke"];
             w.weight = weapons["Weight"];
             w.remoteBomb = weapons["RemoteBomb"];

@@ -79,7 +79,8 @@ namespace UnityEngine
             foreach (MonoBehaviour b in current)
                 if (b.started && !b.Dead && b.isActiveAndEnabled) Call(b, "Update");
             RunInvokes();
-            Physics2D.Step(Time.deltaTime);
+            // The physics steps by a fixed time, as often as the game time reached allows.
+            for (; Time.fixedTime + Physics2D.Fixed <= Time.exactTime + 1e-6; Time.fixedTime += Physics2D.Fixed) Physics2D.Step(Physics2D.Fixed);
             MouseMessages(current);
             EndOfFrame();
             Input.EndFrame();

@@ -1,7 +1,8 @@
-// Stand-in for the engine's 2D physics, kept plain: bodies move by their velocity and stop against
-// other colliders, handing their momentum on to a body they hit; overlaps from placement are pushed
-// apart; contacts send OnCollisionEnter2D and OnCollisionExit2D; point effectors push the bodies inside
-// them. No built-in gravity and no rotation dynamics.
+// Stand-in for the engine's 2D physics, kept plain: at a fixed step, bodies move by their velocity; the
+// speed into a contact is taken away and shared by what can give way, so a body goes on along what blocks it
+// and rubs against it; a flat body that comes onto an edge with its middle beyond it slides off, in place of
+// turning; overlaps are pushed apart; contacts send OnCollisionEnter2D and OnCollisionExit2D; point effectors
+// push the bodies inside them. No built-in gravity and no rotation dynamics.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +15,9 @@ namespace UnityEngine
         public float mass = 1f;
         public bool freezeRotation;
 
-        public void AddForce(Vector2 force) { velocity += force / mass * Time.deltaTime; }
+        internal int moved;
+
+        public void AddForce(Vector2 force) { velocity += force / mass * Physics2D.Fixed; }
     }
 
     public abstract class Collider2D : Behaviour
@@ -48,7 +51,9 @@ namespace UnityEngine
 
     internal static class Physics2D
     {
-        const double Margin = 0.02, Slack = 1e-5;
+        const double Margin = 0.02, Slop = 0.005, Friction = 1.0;
+        /// <summary>The fixed time of one step, whatever the time speed.</summary>
+        internal const float Fixed = 1f / 60f;
 
         /// <summary>A collider in the world: a turned box (half sizes hx, hy) or a circle (radius r).</summary>
         internal struct Shape
@@ -179,18 +184,41 @@ namespace UnityEngine
             Place(slot);
         }
 
+        static readonly List<int> near = new List<int>();
+
+        /// <summary>The colliders that may lie within reach of one: the big ones, and the small ones of the cells about it.</summary>
+        static List<int> Around(int mine, double reach)
+        {
+            near.Clear();
+            near.AddRange(big);
+            double r = shapes[mine].Reach + smallReach + reach, x = shapes[mine].x, y = shapes[mine].y;
+            for (long cx = CellOf(x - r); cx <= CellOf(x + r); cx++)
+                for (long cy = CellOf(y - r); cy <= CellOf(y + r); cy++)
+                    if (grid.TryGetValue((cx, cy), out List<int> list)) near.AddRange(list);
+            return near;
+        }
+
         static Rigidbody2D BodyOf(Collider2D col) { return col.gameObject.GetComponent<Rigidbody2D>(); }
 
-        static List<int> Own(GameObject go)
+        /// <summary>Two colliders that touch or may touch within the step: b is pushed out of a along (nx, ny).</summary>
+        class Contact
         {
-            var slots = new List<int>();
-            foreach (Component c in go.components)
-                if (c is Collider2D col && col.slot >= 0 && col.slot < solid.Length && ReferenceEquals(solid[col.slot], col)) slots.Add(col.slot);
-            return slots;
+            public int a, b;
+            public Rigidbody2D bodyA, bodyB;
+            public double nx, ny, depth, wa, wb, pushed, rubbed;
+            public bool tips;
         }
+
+        static readonly List<Contact> found = new List<Contact>();
+        static Dictionary<(int, int), (double, double)> last = new Dictionary<(int, int), (double, double)>();
+        static int steps;
+
+        /// <summary>One over the mass of a body that moves in this step; what does not move cannot give way.</summary>
+        static double Give(Rigidbody2D body) { return body != null && body.moved == steps ? 1.0 / body.mass : 0.0; }
 
         internal static void Step(float dt)
         {
+            steps++;
             // What is to be destroyed at the end of this frame takes no part, as in the engine, where physics comes first.
             List<GameObject> scene = Engine.SceneObjects.Where(o => !o.doomed).ToList();
             List<Collider2D> all = scene.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => !c.Dead && !c.doomed && c.enabled).ToList();
@@ -205,6 +233,7 @@ namespace UnityEngine
             }
             List<Rigidbody2D> bodies = scene.Where(o => o.bornFrame < Time.frameCount)
                 .Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null && !b.Dead).ToList();
+            foreach (Rigidbody2D body in bodies) body.moved = steps;
             big = Enumerable.Range(0, solid.Length).Where(i => shapes[i].Reach > 10).ToList();
             grid.Clear();
             cells = new (long, long)[solid.Length];
@@ -225,132 +254,161 @@ namespace UnityEngine
                             body.AddForce(((Vector2)body.transform.position - (Vector2)o.transform.position).normalized * effector.forceMagnitude);
                 }
 
-            foreach (Rigidbody2D body in bodies) PushOut(body);
-            foreach (Rigidbody2D body in bodies.OrderByDescending(b => Ahead(b)).ToList())
-                if (!body.Dead) Move(body, body.velocity * dt);
+            Find(bodies, dt);
+            // A new contact is told with the speeds the two came with.
+            foreach (Contact c in found)
+                if (c.depth + Approach(c) * dt > -Margin && contacts.TryAdd(Key(solid[c.a], solid[c.b]), (solid[c.a], solid[c.b])))
+                    Tell("OnCollisionEnter2D", solid[c.a], solid[c.b]);
+            // What held a contact in the last step holds it again first, so that a tall stack needs no more rounds to stand.
+            var held = new Dictionary<(int, int), (double, double)>();
+            foreach (Contact c in found)
+                if (last.TryGetValue(Key(solid[c.a], solid[c.b]), out var was))
+                {
+                    (c.pushed, c.rubbed) = was;
+                    Kick(c, c.nx * c.pushed - c.ny * c.rubbed, c.ny * c.pushed + c.nx * c.rubbed);
+                }
+            for (int i = 0; i < 10; i++)
+                foreach (Contact c in found) Solve(c, dt);
+            foreach (Contact c in found) held[Key(solid[c.a], solid[c.b])] = (c.pushed, c.rubbed);
+            last = held;
+            foreach (Rigidbody2D body in bodies)
+            {
+                body.transform.position += (Vector3)(body.velocity * dt);
+                foreach (int slot in Own(body.gameObject)) Update(slot);
+            }
+            for (int i = 0; i < 4; i++) Separate();
             Contacts();
         }
 
-        /// <summary>How far a body stands along its own way, so that the leading body of a falling row moves first.</summary>
-        static float Ahead(Rigidbody2D body)
+        static List<int> Own(GameObject go)
         {
-            Vector2 way = body.velocity.normalized, at = body.transform.position;
-            return way.x * at.x + way.y * at.y;
+            var slots = new List<int>();
+            foreach (Component c in go.components)
+                if (c is Collider2D col && col.slot >= 0 && col.slot < solid.Length && ReferenceEquals(solid[col.slot], col)) slots.Add(col.slot);
+            return slots;
         }
 
-        static Shape Moved(Shape s, Vector2 offset)
+        /// <summary>The pairs a moving body touches or may reach in the step, each once.</summary>
+        static void Find(List<Rigidbody2D> bodies, float dt)
         {
-            s.x += offset.x;
-            s.y += offset.y;
-            return s;
+            found.Clear();
+            var seen = new HashSet<(int, int)>();
+            foreach (Rigidbody2D body in bodies)
+            {
+                // Two bodies closing on each other: the faster one covers at least half the gap.
+                double reach = 2 * body.velocity.magnitude * dt + Margin;
+                foreach (int mine in Own(body.gameObject))
+                    foreach (int other in Around(mine, reach))
+                    {
+                        if (ReferenceEquals(owners[other], owners[mine]) || !Near(shapes[mine], shapes[other], reach + Margin)) continue;
+                        double depth = Depth(shapes[other], shapes[mine], out double nx, out double ny);
+                        if (depth < -reach || !seen.Add(mine < other ? (mine, other) : (other, mine))) continue;
+                        Rigidbody2D bodyA = BodyOf(solid[other]);
+                        found.Add(new Contact { a = other, b = mine, bodyA = bodyA, bodyB = body, nx = nx, ny = ny, depth = depth, wa = Give(bodyA), wb = Give(body) });
+                    }
+            }
+            // From the ground up, so that what bears the rest is settled first.
+            found.Sort((p, q) => Low(p).CompareTo(Low(q)));
+            Tip();
         }
 
-        static bool Blocked(List<(int mine, int other, double depth)> pairs, Vector2 offset, out int by)
+        /// <summary>Where a shape spans along a line: its middle and half its width.</summary>
+        static (double, double) Span(Shape s, double tx, double ty)
         {
-            // A move may go a hundredth of its length deeper, so that pieces turned a little apart slide past each other.
-            double allowed = Slack + 0.01 * offset.magnitude;
-            foreach (var p in pairs)
-                if (Depth(shapes[p.other], Moved(shapes[p.mine], offset)) > Math.Max(p.depth, 0) + allowed)
+            return (s.x * tx + s.y * ty, s.hx * Math.Abs(s.c * tx + s.s * ty) + s.hy * Math.Abs(-s.s * tx + s.c * ty));
+        }
+
+        static bool Flat(Shape s, Contact c) { return Math.Max(Math.Abs(c.nx * s.c + c.ny * s.s), Math.Abs(-c.nx * s.s + c.ny * s.c)) > 0.94; }
+
+        /// <summary>A body that comes onto its supports with its middle beyond all of them would turn off the edge in the
+        /// engine: here those contacts push it off that edge, from the edge towards its middle, and do not hold it by rubbing.
+        /// What rests, and what leans on a corner as cards do, stands.</summary>
+        static void Tip()
+        {
+            var bearing = new Dictionary<Rigidbody2D, List<(Contact c, int sign, double lo, double hi)>>();
+            foreach (Contact c in found)
+            {
+                if (shapes[c.a].circle || shapes[c.b].circle) continue;
+                foreach (var (body, mine, other, sign) in new[] { (c.bodyB, c.b, c.a, 1), (c.bodyA, c.a, c.b, -1) })
                 {
-                    by = p.other;
-                    return true;
+                    if (body == null || body.moved != steps) continue;
+                    double ux = shapes[mine].x, uy = shapes[mine].y + 250, u = Math.Sqrt(ux * ux + uy * uy);
+                    if ((c.nx * ux + c.ny * uy) * sign < 0.7 * u) continue;
+                    var (om, oh) = Span(shapes[other], -uy / u, ux / u);
+                    var (mm, mh) = Span(shapes[mine], -uy / u, ux / u);
+                    if (!bearing.TryGetValue(body, out var list)) bearing[body] = list = new List<(Contact, int, double, double)>();
+                    list.Add((c, sign, Math.Max(om - oh, mm - mh), Math.Min(om + oh, mm + mh)));
                 }
-            by = -1;
-            return false;
-        }
-
-        static readonly List<int> near = new List<int>();
-        static readonly List<(int, int, double)> pushPairs = new List<(int, int, double)>(), slidePairs = new List<(int, int, double)>();
-
-        /// <summary>The colliders that may lie within reach of one: the big ones, and the small ones of the cells about it.</summary>
-        static List<int> Around(int mine, double reach)
-        {
-            near.Clear();
-            near.AddRange(big);
-            double r = shapes[mine].Reach + smallReach + reach, x = shapes[mine].x, y = shapes[mine].y;
-            for (long cx = CellOf(x - r); cx <= CellOf(x + r); cx++)
-                for (long cy = CellOf(y - r); cy <= CellOf(y + r); cy++)
-                    if (grid.TryGetValue((cx, cy), out List<int> list)) near.AddRange(list);
-            return near;
-        }
-
-        static List<(int, int, double)> PairsOf(List<int> own, double reach, List<(int, int, double)> pairs)
-        {
-            pairs.Clear();
-            foreach (int mine in own)
-                foreach (int other in Around(mine, reach))
-                    if (!ReferenceEquals(owners[other], owners[mine]) && Near(shapes[mine], shapes[other], reach + Margin))
-                        pairs.Add((mine, other, Depth(shapes[other], shapes[mine])));
-            return pairs;
-        }
-
-        /// <summary>A body placed into a lighter or earlier-made one's place is pushed out of it.</summary>
-        static void PushOut(Rigidbody2D body)
-        {
-            List<int> own = Own(body.gameObject);
-            PairsOf(own, 0, pushPairs);
-            for (int k = 0; k < pushPairs.Count; k++)
-            {
-                var (mine, other, depth) = pushPairs[k];
-                Rigidbody2D otherBody = BodyOf(solid[other]);
-                if (depth <= 1e-4 || (otherBody != null && (otherBody.mass < body.mass || (otherBody.mass == body.mass && otherBody.id > body.id)))) continue;
-                double now = Depth(shapes[other], shapes[mine], out double nx, out double ny);
-                if (now > 1e-4) Slide(body, own, new Vector2((float)(nx * now), (float)(ny * now)), out _);
             }
-        }
-
-        /// <summary>Moves a body as far along its way as nothing blocks, and tells which collider blocked it and the way out of it.</summary>
-        static int Slide(Rigidbody2D body, List<int> own, Vector2 way, out Vector2 normal)
-        {
-            var pairs = PairsOf(own, way.magnitude, slidePairs);
-            float free = 1f, hi = 1f;
-            if (Blocked(pairs, way, out int by) && !Blocked(pairs, way / 1024f, out by))
+            foreach (var pair in bearing)
             {
-                float lo = 0f;
-                for (int i = 0; i < 10; i++)
+                Shape me = ShapeOf(Own(pair.Key.gameObject).Select(i => solid[i]).First(), Vector2.zero);
+                double ux = me.x, uy = me.y + 250, u = Math.Sqrt(ux * ux + uy * uy), tx = -uy / u, ty = ux / u;
+                double middle = me.x * tx + me.y * ty, lo = pair.Value.Min(b => b.lo), hi = pair.Value.Max(b => b.hi);
+                if (middle >= lo && middle <= hi || pair.Value.All(b => (VelocityOf(b.c.bodyB) - VelocityOf(b.c.bodyA)).magnitude < 0.5f)
+                    || pair.Value.Any(b => !Flat(shapes[b.c.a], b.c) || !Flat(shapes[b.c.b], b.c))) continue;
+                double off = middle - (middle > hi ? hi : lo), up = Span(me, ux / u, uy / u).Item2, d = Math.Sqrt(off * off + up * up);
+                foreach (var (c, sign, _, _) in pair.Value)
                 {
-                    float mid = (lo + hi) * 0.5f;
-                    if (Blocked(pairs, way * mid, out int hit)) { hi = mid; by = hit; }
-                    else lo = mid;
+                    c.nx = sign * (ux / u * up + tx * off) / d;
+                    c.ny = sign * (uy / u * up + ty * off) / d;
+                    c.tips = true;
                 }
-                free = lo;
             }
-            else if (by >= 0) free = 0f;
-            normal = Vector2.zero;
-            if (by >= 0)
-            {
-                int mine = pairs.First(p => p.Item2 == by).Item1;
-                Depth(shapes[by], Moved(shapes[mine], way * hi), out double nx, out double ny);
-                normal = new Vector2((float)nx, (float)ny);
-            }
-            body.transform.position += (Vector3)(way * free);
-            foreach (int mine in own) Update(mine);
-            return by;
         }
 
-        /// <summary>A blocked body and what blocked it share the speed into each other; its sliding slows by half the speed it lost.</summary>
-        static void Move(Rigidbody2D body, Vector2 way)
+        static double Low(Contact c)
         {
-            List<int> own = Own(body.gameObject);
-            if ((way.x == 0f && way.y == 0f) || own.Count == 0)
+            double Height(Shape s) { return Math.Sqrt(s.x * s.x + (s.y + 250) * (s.y + 250)); }
+            return Math.Min(shapes[c.a].Reach > 10 ? 0 : Height(shapes[c.a]), Height(shapes[c.b]));
+        }
+
+        static Vector2 VelocityOf(Rigidbody2D body) { return body == null ? Vector2.zero : body.velocity; }
+
+        /// <summary>How fast b closes on a along the contact's normal.</summary>
+        static double Approach(Contact c)
+        {
+            Vector2 v = VelocityOf(c.bodyB) - VelocityOf(c.bodyA);
+            return -(v.x * c.nx + v.y * c.ny);
+        }
+
+        /// <summary>Takes away the speed into the contact beyond the gap, shared by what can give way, and rubs along it.</summary>
+        static void Solve(Contact c, float dt)
+        {
+            double w = c.wa + c.wb;
+            if (w == 0) return;
+            double allowed = Math.Max(-c.depth, 0) / dt, push = Math.Max(0, c.pushed + (Approach(c) - allowed) / w);
+            Kick(c, c.nx * (push - c.pushed), c.ny * (push - c.pushed));
+            c.pushed = push;
+            Vector2 v = VelocityOf(c.bodyB) - VelocityOf(c.bodyA);
+            double slide = -v.x * c.ny + v.y * c.nx, limit = c.tips ? 0 : Friction * c.pushed, rub = Math.Clamp(c.rubbed - slide / w, -limit, limit);
+            Kick(c, -c.ny * (rub - c.rubbed), c.nx * (rub - c.rubbed));
+            c.rubbed = rub;
+        }
+
+        static void Kick(Contact c, double x, double y)
+        {
+            if (c.wa > 0) c.bodyA.velocity -= new Vector2((float)(x * c.wa), (float)(y * c.wa));
+            if (c.wb > 0) c.bodyB.velocity += new Vector2((float)(x * c.wb), (float)(y * c.wb));
+        }
+
+        /// <summary>Overlaps left over are pushed apart a part at a time, the lighter giving more; speeds stay.</summary>
+        static void Separate()
+        {
+            foreach (Contact c in found)
             {
-                body.transform.position += (Vector3)way;
-                return;
+                double w = c.wa + c.wb, depth = Depth(shapes[c.a], shapes[c.b], out double nx, out double ny) - Slop;
+                if (w == 0 || depth <= 0) continue;
+                double part = Math.Min(0.5 * depth, 0.2) / w;
+                if (c.wa > 0) Shift(c.bodyA, -nx * part * c.wa, -ny * part * c.wa);
+                if (c.wb > 0) Shift(c.bodyB, nx * part * c.wb, ny * part * c.wb);
             }
-            int hit = Slide(body, own, way, out Vector2 n);
-            if (hit < 0) return;
-            Collider2D mine = solid[own[0]], by = solid[hit];
-            // A new contact is told with the speeds the two came with.
-            if (contacts.TryAdd(Key(mine, by), (mine, by))) Tell("OnCollisionEnter2D", mine, by);
-            // Then the two go on together along the contact: the momentum into a body is shared with it, a collider without one takes it all.
-            Rigidbody2D other = BodyOf(by);
-            float vn = Vector2.Dot(body.velocity, n), on = other != null ? Vector2.Dot(other.velocity, n) : 0f;
-            if (vn >= on) return;
-            float common = other == null ? 0f : (body.mass * vn + other.mass * on) / (body.mass + other.mass);
-            if (other != null) other.velocity += n * (common - on);
-            Vector2 along = body.velocity - n * vn;
-            float loss = Math.Max(0f, 0.5f * (common - vn)), speed = along.magnitude;
-            body.velocity = n * common + (speed > loss ? along * (1f - loss / speed) : Vector2.zero);
+        }
+
+        static void Shift(Rigidbody2D body, double x, double y)
+        {
+            body.transform.position += new Vector3((float)x, (float)y, 0f);
+            foreach (int slot in Own(body.gameObject)) Update(slot);
         }
 
         static (int, int) Key(Collider2D a, Collider2D b) { return a.id < b.id ? (a.id, b.id) : (b.id, a.id); }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double exactTime, real, levelStart;
+        internal static double exactTime, real, levelStart, fixedTime;
         public static float timeScale = 1f;
         public static float time { get { return (float)exactTime; } }
         public static float deltaTime { get; private set; }

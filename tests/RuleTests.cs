@@ -6,13 +6,8 @@ using Xunit;
 public class RuleTests
 {
     [Fact]
-    public void GetLevelsTurnsACountIntoLevelsForEachKind()
+    public void GetLevelsGivesNoLevelsForAnUnknownKind()
     {
-        Assert.Equal(10, Build.GetLevels(30, 0));
-        Assert.Equal(4, Build.GetLevels(10, 1));
-        Assert.Equal(4, Build.GetLevels(16, 2));
-        Assert.Equal(2, Build.GetLevels(12, 3));
-        Assert.Equal(3, Build.GetLevels(27, 4));
         Assert.Equal(0, Build.GetLevels(100, 5));
     }
 

@@ -53,15 +53,18 @@ public class SandboxTests
         Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "set WeaponMenu 1", "swipe 2 0 2 0 0.1", "wait 1.7");
         Assert.True(Play.Count("Bomb(Clone)") == 1 && Play.Count("Smoke(Clone)") > 0);
         int frames = 0;
-        for (; Play.Count("Explosion(Clone)") == 0; frames++) Engine.Frame();
+        for (; Play.Count("Explosion(Clone)") == 0 && frames < 60; frames++) Engine.Frame();
         Assert.InRange(frames, 15, 25);
         Assert.Equal(0, Play.Count("Bomb(Clone)"));
         Vector2 blast = Play.At("Explosion(Clone)").position;
+        Vector3[] before = Engine.SceneObjects.Where(o => o.name == "Crate(Clone)").Select(o => o.transform.position).ToArray();
         Engine.Run(0.05f);
         Assert.NotEqual(0f, Play.At("Main Camera").eulerAngles.z);
         Assert.True(Engine.SceneObjects.Where(o => o.name == "Crate(Clone)").Max(o => Vector2.Dot(o.GetComponent<Rigidbody2D>().velocity, ((Vector2)o.transform.position - blast).normalized)) > 3f);
         string log = Play.Do("wait 1");
         Assert.Equal(0, Play.Count("Explosion(Clone)"));
+        Assert.True(Play.Count("Particle(Clone)") > 0 && Play.Count("Smoke(Clone)") > 0);
+        Assert.Contains(Engine.SceneObjects.Where(o => o.name == "Crate(Clone)"), o => before.All(p => Vector2.Distance(p, o.transform.position) > 1f));
         Play.Do("press ToggleMenu", "set WeaponMenu 2", "swipe 8 -2 8 -2 0.1", "wait 2.8");
         Assert.Equal(1, Play.Count("Dynamit(Clone)"));
         log = Play.Do("wait 0.3");
@@ -69,6 +72,17 @@ public class SandboxTests
         Assert.Contains("sound: Bomb_Sound", log);
         Play.Do("wait 8");
         Assert.Equal((0, 0, 0), (Play.Count("Smoke(Clone)"), Play.Count("Particle(Clone)"), Play.Count("Boom(Clone)")));
+    }
+
+    [Fact]
+    public void AnvilKnocksCratesOffTheStackAndFallsToTheGround()
+    {
+        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 30", "wait 3", "set WeaponMenu 4", "swipe 10 4 6 4 0.1", "wait 0.3");
+        Assert.True(Play.Count("Boom(Clone)") > 0);
+        Play.Do("wait 4");
+        Assert.InRange(int.Parse(Play.Text("DestructionCounter").Split('\n', '/')[1]), 3000, 18000);
+        Assert.InRange(Vector2.Distance(Play.At("Rock(Clone)").position, new Vector2(0, -250)), 246f, 247f);
+        Assert.Equal((50000f, 0), (Play.Find("System").GetComponent<System_Script>().cost, Play.Count("Boom(Clone)")));
     }
 
     [Fact]
@@ -131,22 +145,23 @@ public class SandboxTests
         Assert.Equal(0, Play.Count("Achievement(Clone)"));
     }
 
-    static float Drop(string timeScale, string gravity)
+    static float Drop(string timeScale, string gravity, string wait)
     {
-        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 3", "set TimeControl " + timeScale, "set GravitySlider " + gravity, "set WeaponMenu 6", "swipe 8 8 8 8 0.1", "wait 0.5");
+        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 3", "set TimeControl " + timeScale, "set GravitySlider " + gravity, "set WeaponMenu 6", "swipe 8 8 8 8 0.1", "wait " + wait);
         return 8f - Play.At("Weight(Clone)").position.y;
     }
 
     [Fact]
     public void GravityAndTimeSpeedChangeHowPiecesFall()
     {
-        float normal = Drop("1", "5"), strong = Drop("1", "10");
+        float normal = Drop("1", "5", "0.5"), strong = Drop("1", "10", "0.5");
         Assert.Equal("Gravity: 2g", Play.Text("GravityText"));
         Assert.Equal(-10f, Play.Find("Globe").GetComponent<PointEffector2D>().forceMagnitude);
         Assert.Equal(2f, strong / normal, 1);
-        float slow = Drop("0.5", "5");
+        // Over the same game time a piece falls as far at half speed as at full speed.
+        float slow = Drop("0.5", "5", "1");
         Assert.Equal("Time Speed: 0.5 x", Play.Text("TimeSpeedText"));
-        Assert.True(slow < normal / 2f && slow > 0f);
+        Assert.InRange(slow / normal, 0.9f, 1.1f);
     }
 
     [Fact]
