@@ -288,8 +288,17 @@ public static class Scenes
         var controls = new[] { build.buildMenu.gameObject, build.sizeSlider.gameObject, weaponMenu.gameObject, gravity.gameObject, time.gameObject }
             .Select(c => c.AddComponent<UI_Script>()).ToArray();
 
-        build.buildMenu.onValueChanged.AddListener(v => build.Operator());
-        build.sizeSlider.onValueChanged.AddListener(v => { build.SetText(); build.Operator(); });
+        // In a level the building is the target: Build_Script reads its dropdown and slider, which the player does not see.
+        if (levelDoneNotification != null)
+        {
+            build.buildMenu.gameObject.SetActive(false);
+            build.sizeSlider.gameObject.SetActive(false);
+        }
+        else
+        {
+            build.buildMenu.onValueChanged.AddListener(v => build.Operator());
+            build.sizeSlider.onValueChanged.AddListener(v => { build.SetText(); build.Operator(); });
+        }
         weaponMenu.onValueChanged.AddListener(v => weaponary.SelectWeapon());
         gravity.onValueChanged.AddListener(v => { control.SetText(); systemScript.SetGravity(); });
         time.onValueChanged.AddListener(v => systemScript.SetTimeScale());
@@ -322,10 +331,10 @@ public static class Scenes
         sea.AddComponent<Sea_Script>();
     }
 
-    /// <summary>The level: all the sandbox holds, sized so that the building stands above the first bar, with its rules.</summary>
+    /// <summary>The level: all the sandbox holds, its building made once at the sandbox's size, with the level's rules.</summary>
     static void Domino()
     {
-        Sandbox(240f, levelDone);
+        Sandbox(60f, levelDone);
         GameObject controller = Obj("GameController");
         controller.AddComponent<GameController_Script>().destruction_text = Label("DestructionText", controller);
         Obj("Points").AddComponent<Points_Script>().line = marker;

@@ -65,17 +65,23 @@ public class SceneTests
     [Fact]
     public void LevelCountsLowersItsRingAndEndsWellDone()
     {
-        Play.Start("Domino", "wait 1.2");
-        Assert.Equal(50, Play.Count("Rock(Clone)"));
-        Assert.True(Play.Find("System").GetComponent<Build_Script>().objects.Count > 50);
-        Assert.Equal(50, Play.Count("Marker(Clone)"));
+        // This seed has Build_Script pick the stack.
+        Random.InitState(9);
+        string log = Play.Start("Domino", "wait 1.2");
+        Assert.Equal((50, 60, 50), (Play.Count("Rock(Clone)"), Play.Count("Crate(Clone)"), Play.Count("Marker(Clone)")));
         Assert.Equal(10f - 20.87f, Play.At("Marker(Clone)").position.y, 1);
-        Assert.StartsWith("Destruction:\n", Play.Text("DestructionText"));
+        int start = int.Parse(Play.Text("DestructionText").Split('\n')[1]);
+        Assert.InRange(start, -10000, 10000);
+        Assert.Contains("BuildMenu is not shown", Play.Do("set BuildMenu 1"));
         float pointer = Play.At("Pointer").eulerAngles.z;
-        string log = Play.Do("set BuildMenu 0", "set SizeSlider 36", "wait 1.5", "set WeaponMenu 1", "swipe 2 0 2 0 0.1", "wait 3");
+        log += Play.Do("wait 28.8");
+        Assert.Equal(60, Play.Count("Crate(Clone)"));
+        Assert.DoesNotContain("Crack_Sound", log);
+        log = Play.Do("set WeaponMenu 2", "swipe -3 -3 -3 -3 0.1", "wait 4", "swipe 3 -3 3 -3 0.1", "wait 4", "swipe -3 -3 -3 -3 0.1", "wait 4");
         Assert.Contains("sound: Crack_Sound", log);
+        Assert.True(int.Parse(Play.Text("DestructionText").Split('\n')[1]) > start);
         Assert.NotEqual(pointer, Play.At("Pointer").eulerAngles.z);
-        Play.Do("wait 5");
+        Play.Do("wait 3");
         Assert.True(Play.At("Marker(Clone)").position.y < 5f - 20.87f + 0.1f);
         Assert.Equal("Well Done!", Play.Text("LevelDoneText"));
         Assert.Contains("url: https://play.google.com/store/apps/details?id=com.example.crashdemo", Play.Do("click -2 3.5"));
