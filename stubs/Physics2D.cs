@@ -206,7 +206,8 @@ namespace UnityEngine
             public int a, b;
             public Rigidbody2D bodyA, bodyB;
             public double nx, ny, depth, wa, wb, pushed, rubbed;
-            public bool tips;
+            public bool tips, resting;
+            public int bears;
         }
 
         static readonly List<Contact> found = new List<Contact>();
@@ -259,18 +260,21 @@ namespace UnityEngine
             foreach (Contact c in found)
                 if (c.depth + Approach(c) * dt > -Margin && contacts.TryAdd(Key(solid[c.a], solid[c.b]), (solid[c.a], solid[c.b])))
                     Tell("OnCollisionEnter2D", solid[c.a], solid[c.b]);
-            // What held a contact in the last step holds it again first, so that a tall stack needs no more rounds to stand.
-            var held = new Dictionary<(int, int), (double, double)>();
+            // What held a resting contact in the last step holds it again first, so that a tall stack needs no more rounds to
+            // stand; what stopped a body as it came is not handed on.
             foreach (Contact c in found)
+            {
+                c.resting = Math.Abs(Approach(c)) < 1;
+                c.bears = Bears(c);
                 if (last.TryGetValue(Key(solid[c.a], solid[c.b]), out var was))
                 {
                     (c.pushed, c.rubbed) = was;
                     Kick(c, c.nx * c.pushed - c.ny * c.rubbed, c.ny * c.pushed + c.nx * c.rubbed);
                 }
+            }
             for (int i = 0; i < 10; i++)
-                foreach (Contact c in found) Solve(c, dt);
-            foreach (Contact c in found) held[Key(solid[c.a], solid[c.b])] = (c.pushed, c.rubbed);
-            last = held;
+                foreach (Contact c in found) Solve(c, dt, i == 9);
+            last = found.Where(c => c.resting).ToDictionary(c => Key(solid[c.a], solid[c.b]), c => (c.pushed, c.rubbed));
             foreach (Rigidbody2D body in bodies)
             {
                 body.transform.position += (Vector3)(body.velocity * dt);
@@ -372,7 +376,24 @@ namespace UnityEngine
             return -(v.x * c.nx + v.y * c.ny);
         }
 
-        /// <summary>Takes away the speed into the contact beyond the gap, shared by what can give way, and rubs along it.</summary>
+        /// <summary>Which side of a contact bears the other: 1 where a bears b, -1 where b bears a, else 0.</summary>
+        static int Bears(Contact c)
+        {
+            double ux = shapes[c.b].x, uy = shapes[c.b].y + 250, up = (c.nx * ux + c.ny * uy) / Math.Sqrt(ux * ux + uy * uy);
+            return up > 0.7 ? 1 : up < -0.7 ? -1 : 0;
+        }
+
+        /// <summary>Takes away the speed into the contact beyond the gap, shared by what can give way, and rubs along it.
+        /// In the last round what bears gives no way to what it bears, so that a heavy body does not sink into light ones.</summary>
+        static void Solve(Contact c, float dt, bool last)
+        {
+            double wa = c.wa, wb = c.wb;
+            if (last && c.bears > 0) c.wa = 0;
+            if (last && c.bears < 0) c.wb = 0;
+            Solve(c, dt);
+            (c.wa, c.wb) = (wa, wb);
+        }
+
         static void Solve(Contact c, float dt)
         {
             double w = c.wa + c.wb;

@@ -77,11 +77,20 @@ public class SceneTests
         log += Play.Do("wait 28.8");
         Assert.Equal(60, Play.Count("Crate(Clone)"));
         Assert.DoesNotContain("Crack_Sound", log);
-        log = Play.Do("set WeaponMenu 2", "swipe -3 -3 -3 -3 0.1", "wait 4", "swipe 3 -3 3 -3 0.1", "wait 4", "swipe -3 -3 -3 -3 0.1", "wait 4");
+        // Dynamite at the building's sides, one then the other, until the level is done: six at the most.
+        log = Play.Do("set WeaponMenu 2");
+        int least = start;
+        for (int throws = 0; Play.Find("Well Done!") == null; throws++)
+        {
+            Assert.True(throws < 6);
+            log += Play.Do(throws % 2 == 0 ? "swipe -2 -3 -2 -3 0.1" : "swipe 2 -3 2 -3 0.1", "wait 4");
+            least = System.Math.Min(least, int.Parse(Play.Text("DestructionText").Split('\n')[1]));
+        }
+        // The figure falls while pieces fly up and rises as they come down.
         Assert.Contains("sound: Crack_Sound", log);
-        Assert.True(int.Parse(Play.Text("DestructionText").Split('\n')[1]) > start);
+        Assert.True(int.Parse(Play.Text("DestructionText").Split('\n')[1]) > least + 10000);
         Assert.NotEqual(pointer, Play.At("Pointer").eulerAngles.z);
-        Play.Do("wait 3");
+        Play.Do("wait 2");
         Assert.True(Play.At("Marker(Clone)").position.y < 5f - 20.87f + 0.1f);
         Assert.Equal("Well Done!", Play.Text("LevelDoneText"));
         Assert.Contains("url: https://play.google.com/store/apps/details?id=com.example.crashdemo", Play.Do("click -2 3.5"));
