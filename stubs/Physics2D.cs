@@ -269,7 +269,7 @@ namespace UnityEngine
                 if (last.TryGetValue(Key(solid[c.a], solid[c.b]), out var was))
                 {
                     (c.pushed, c.rubbed) = was;
-                    Kick(c, c.nx * c.pushed - c.ny * c.rubbed, c.ny * c.pushed + c.nx * c.rubbed);
+                    Kick(c, c.nx * c.pushed - c.ny * c.rubbed, c.ny * c.pushed + c.nx * c.rubbed, c.wa, c.wb);
                 }
             }
             for (int i = 0; i < 10; i++)
@@ -329,31 +329,31 @@ namespace UnityEngine
         /// What rests, and what leans on a corner as cards do, stands.</summary>
         static void Tip()
         {
-            var bearing = new Dictionary<Rigidbody2D, List<(Contact c, int sign, double lo, double hi)>>();
+            var bearing = new Dictionary<Rigidbody2D, List<(Contact c, double lo, double hi)>>();
             foreach (Contact c in found)
             {
-                if (shapes[c.a].circle || shapes[c.b].circle) continue;
-                foreach (var (body, mine, other, sign) in new[] { (c.bodyB, c.b, c.a, 1), (c.bodyA, c.a, c.b, -1) })
-                {
-                    if (body == null || body.moved != steps) continue;
-                    double ux = shapes[mine].x, uy = shapes[mine].y + 250, u = Math.Sqrt(ux * ux + uy * uy);
-                    if ((c.nx * ux + c.ny * uy) * sign < 0.7 * u) continue;
-                    var (om, oh) = Span(shapes[other], -uy / u, ux / u);
-                    var (mm, mh) = Span(shapes[mine], -uy / u, ux / u);
-                    if (!bearing.TryGetValue(body, out var list)) bearing[body] = list = new List<(Contact, int, double, double)>();
-                    list.Add((c, sign, Math.Max(om - oh, mm - mh), Math.Min(om + oh, mm + mh)));
-                }
+                int bears = Bears(c);
+                Rigidbody2D body = bears > 0 ? c.bodyB : c.bodyA;
+                if (bears == 0 || shapes[c.a].circle || shapes[c.b].circle || body == null || body.moved != steps) continue;
+                Shape mine = shapes[bears > 0 ? c.b : c.a], other = shapes[bears > 0 ? c.a : c.b];
+                double ux = mine.x, uy = mine.y + 250, u = Math.Sqrt(ux * ux + uy * uy);
+                var (om, oh) = Span(other, -uy / u, ux / u);
+                var (mm, mh) = Span(mine, -uy / u, ux / u);
+                if (!bearing.TryGetValue(body, out var list)) bearing[body] = list = new List<(Contact, double, double)>();
+                list.Add((c, Math.Max(om - oh, mm - mh), Math.Min(om + oh, mm + mh)));
             }
             foreach (var pair in bearing)
             {
-                Shape me = ShapeOf(Own(pair.Key.gameObject).Select(i => solid[i]).First(), Vector2.zero);
+                Contact first = pair.Value[0].c;
+                Shape me = shapes[Bears(first) > 0 ? first.b : first.a];
                 double ux = me.x, uy = me.y + 250, u = Math.Sqrt(ux * ux + uy * uy), tx = -uy / u, ty = ux / u;
                 double middle = me.x * tx + me.y * ty, lo = pair.Value.Min(b => b.lo), hi = pair.Value.Max(b => b.hi);
                 if (middle >= lo && middle <= hi || pair.Value.All(b => (VelocityOf(b.c.bodyB) - VelocityOf(b.c.bodyA)).magnitude < 0.5f)
                     || pair.Value.Any(b => !Flat(shapes[b.c.a], b.c) || !Flat(shapes[b.c.b], b.c))) continue;
                 double off = middle - (middle > hi ? hi : lo), up = Span(me, ux / u, uy / u).Item2, d = Math.Sqrt(off * off + up * up);
-                foreach (var (c, sign, _, _) in pair.Value)
+                foreach (var (c, _, _) in pair.Value)
                 {
+                    int sign = Bears(c);
                     c.nx = sign * (ux / u * up + tx * off) / d;
                     c.ny = sign * (uy / u * up + ty * off) / d;
                     c.tips = true;
@@ -387,30 +387,21 @@ namespace UnityEngine
         /// In the last round what bears gives no way to what it bears, so that a heavy body does not sink into light ones.</summary>
         static void Solve(Contact c, float dt, bool last)
         {
-            double wa = c.wa, wb = c.wb;
-            if (last && c.bears > 0) c.wa = 0;
-            if (last && c.bears < 0) c.wb = 0;
-            Solve(c, dt);
-            (c.wa, c.wb) = (wa, wb);
-        }
-
-        static void Solve(Contact c, float dt)
-        {
-            double w = c.wa + c.wb;
+            double wa = last && c.bears > 0 ? 0 : c.wa, wb = last && c.bears < 0 ? 0 : c.wb, w = wa + wb;
             if (w == 0) return;
             double allowed = Math.Max(-c.depth, 0) / dt, push = Math.Max(0, c.pushed + (Approach(c) - allowed) / w);
-            Kick(c, c.nx * (push - c.pushed), c.ny * (push - c.pushed));
+            Kick(c, c.nx * (push - c.pushed), c.ny * (push - c.pushed), wa, wb);
             c.pushed = push;
             Vector2 v = VelocityOf(c.bodyB) - VelocityOf(c.bodyA);
             double slide = -v.x * c.ny + v.y * c.nx, limit = c.tips ? 0 : Friction * c.pushed, rub = Math.Clamp(c.rubbed - slide / w, -limit, limit);
-            Kick(c, -c.ny * (rub - c.rubbed), c.nx * (rub - c.rubbed));
+            Kick(c, -c.ny * (rub - c.rubbed), c.nx * (rub - c.rubbed), wa, wb);
             c.rubbed = rub;
         }
 
-        static void Kick(Contact c, double x, double y)
+        static void Kick(Contact c, double x, double y, double wa, double wb)
         {
-            if (c.wa > 0) c.bodyA.velocity -= new Vector2((float)(x * c.wa), (float)(y * c.wa));
-            if (c.wb > 0) c.bodyB.velocity += new Vector2((float)(x * c.wb), (float)(y * c.wb));
+            if (wa > 0) c.bodyA.velocity -= new Vector2((float)(x * wa), (float)(y * wa));
+            if (wb > 0) c.bodyB.velocity += new Vector2((float)(x * wb), (float)(y * wb));
         }
 
         /// <summary>Overlaps left over are pushed apart a part at a time, the lighter giving more; speeds stay.</summary>
