@@ -384,10 +384,13 @@ namespace UnityEngine
         }
 
         /// <summary>Takes away the speed into the contact beyond the gap, shared by what can give way, and rubs along it.
-        /// In the last round what bears gives no way to what it bears, so that a heavy body does not sink into light ones.</summary>
+        /// In the last round what bears gives no way to what it bears, so that a heavy body does not sink into light ones,
+        /// unless it rises into it: then the two share the push, and a blast at the foot of a stack does not throw it all.</summary>
         static void Solve(Contact c, float dt, bool last)
         {
-            double wa = last && c.bears > 0 ? 0 : c.wa, wb = last && c.bears < 0 ? 0 : c.wb, w = wa + wb;
+            Vector2 bearing = c.bears > 0 ? VelocityOf(c.bodyA) : VelocityOf(c.bodyB);
+            bool holds = last && c.bears * (bearing.x * c.nx + bearing.y * c.ny) < 1;
+            double wa = holds && c.bears > 0 ? 0 : c.wa, wb = holds && c.bears < 0 ? 0 : c.wb, w = wa + wb;
             if (w == 0) return;
             double allowed = Math.Max(-c.depth, 0) / dt, push = Math.Max(0, c.pushed + (Approach(c) - allowed) / w);
             Kick(c, c.nx * (push - c.pushed), c.ny * (push - c.pushed), wa, wb);
