@@ -33,13 +33,13 @@ public static class Scenes
         explosion.AddComponent<PointEffector2D>();
         explosion.AddComponent<Explosion_Script>();
 
-        Material("Crate", 1f, 1f, 15f);
-        Material("Brick", 2f, 1f, 25f).AddComponent<Brick_Script>();
-        Material("Plank", 5f, 0.2f, 10f);
-        Material("Log", 4f, 0.5f, 15f);
-        Material("Rock", 2f, 2f, 50f);
-        Material("Bus", 6f, 2.5f, 300f);
-        Material("Dynamit", 0.5f, 1f, 8f);
+        Material("Crate", 1f, 1f, 30f);
+        Material("Brick", 2f, 1f, 50f).AddComponent<Brick_Script>();
+        Material("Plank", 5f, 0.2f, 20f);
+        Material("Log", 4f, 0.5f, 30f);
+        Material("Rock", 2f, 2f, 100f);
+        Material("Bus", 6f, 2.5f, 600f);
+        Material("Dynamit", 0.5f, 1f, 16f);
 
         Weapon("Basketball", 2f, 0f).AddComponent<CircleCollider2D>().radius = 0.5f;
         Add<Bomb_Script>(Weapon("Bomb", 10f), b => { b.explosion = explosion; b.smoke = smoke; });
@@ -331,10 +331,10 @@ public static class Scenes
         sea.AddComponent<Sea_Script>();
     }
 
-    /// <summary>The level: all the sandbox holds, its building made once at the sandbox's size, with the level's rules.</summary>
+    /// <summary>The level: all the sandbox holds, its building made once at size 100, above the finish line, with the level's rules.</summary>
     static void Domino()
     {
-        Sandbox(60f, levelDone);
+        Sandbox(100f, levelDone);
         GameObject controller = Obj("GameController");
         controller.AddComponent<GameController_Script>().destruction_text = Label("DestructionText", controller);
         Obj("Points").AddComponent<Points_Script>().line = marker;

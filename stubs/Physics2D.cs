@@ -52,8 +52,8 @@ namespace UnityEngine
     internal static class Physics2D
     {
         const double Margin = 0.02, Slop = 0.005, Friction = 1.0;
-        /// <summary>The fixed time of one step, whatever the time speed.</summary>
-        internal const float Fixed = 1f / 60f;
+        /// <summary>The fixed time of one step, the engine's default, whatever the time speed.</summary>
+        internal const float Fixed = 0.02f;
 
         /// <summary>A collider in the world: a turned box (half sizes hx, hy) or a circle (radius r).</summary>
         internal struct Shape

@@ -80,8 +80,9 @@ public class SandboxTests
         Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 30", "wait 3", "set WeaponMenu 4", "swipe 10 4 6 4 0.1", "wait 0.3");
         Assert.True(Play.Count("Boom(Clone)") > 0);
         Play.Do("wait 4");
-        Assert.InRange(int.Parse(Play.Text("DestructionCounter").Split('\n', '/')[1]), 3000, 18000);
-        Assert.InRange(Vector2.Distance(Play.At("Rock(Clone)").position, new Vector2(0, -250)), 246f, 247f);
+        Assert.InRange(int.Parse(Play.Text("DestructionCounter").Split('\n', '/')[1]), 6000, 36000);
+        // On the ground, or on a crate lying there.
+        Assert.InRange(Vector2.Distance(Play.At("Rock(Clone)").position, new Vector2(0, -250)), 246f, 248f);
         Assert.Equal((50000f, 0), (Play.Find("System").GetComponent<System_Script>().cost, Play.Count("Boom(Clone)")));
     }
 
@@ -133,35 +134,37 @@ public class SandboxTests
     public void DestructionMeterRisesToTheAchievementAndRebuildingResetsIt()
     {
         Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "wait 1");
-        Assert.Equal("Destruction:\n0/675", Play.Text("DestructionCounter"));
-        Play.Do("set WeaponMenu 1", "swipe -3 -2 -3 -2 0.1", "wait 6");
+        Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
+        Play.Do("set WeaponMenu 1", "swipe -2 -3 -2 -3 0.1", "wait 6");
         Assert.Equal((1, 100), (Play.Count("Achievement(Clone)"), Play.Count("Glitter(Clone)")));
         float scale = Play.At("RebuildButton").localScale.x;
         Play.Do("wait 0.5");
         Assert.NotEqual(scale, Play.At("RebuildButton").localScale.x);
         Assert.Equal(100, Play.Count("Glitter(Clone)"));
         Play.Do("press RebuildButton", "wait 0.1");
-        Assert.Equal("Destruction:\n0/675", Play.Text("DestructionCounter"));
+        Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
         Assert.Equal(0, Play.Count("Achievement(Clone)"));
     }
 
     static float Drop(string timeScale, string gravity, string wait)
     {
-        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 3", "set TimeControl " + timeScale, "set GravitySlider " + gravity, "set WeaponMenu 6", "swipe 8 8 8 8 0.1", "wait " + wait);
-        return 8f - Play.At("Weight(Clone)").position.y;
+        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 3", "set TimeControl " + timeScale, "set GravitySlider " + gravity, "set WeaponMenu 0", "swipe 8 8 8 8 0.1", "wait " + wait);
+        return 8f - Play.At("Basketball(Clone)").position.y;
     }
 
     [Fact]
     public void GravityAndTimeSpeedChangeHowPiecesFall()
     {
-        float normal = Drop("1", "5", "0.5"), strong = Drop("1", "10", "0.5");
+        // At 1g a ball falls 2.81 in 0.75 s, within 5%.
+        float normal = Drop("1", "5", "0.75"), strong = Drop("1", "10", "0.75");
+        Assert.InRange(normal, 2.67f, 2.95f);
         Assert.Equal("Gravity: 2g", Play.Text("GravityText"));
         Assert.Equal(-10f, Play.Find("Globe").GetComponent<PointEffector2D>().forceMagnitude);
-        Assert.Equal(2f, strong / normal, 1);
-        // Over the same game time a piece falls as far at half speed as at full speed.
-        float slow = Drop("0.5", "5", "1");
+        Assert.InRange(strong / normal, 1.9f, 2.1f);
+        // At half speed, half the game time passes, so a quarter of the fall.
+        float slow = Drop("0.5", "5", "0.75");
         Assert.Equal("Time Speed: 0.5 x", Play.Text("TimeSpeedText"));
-        Assert.InRange(slow / normal, 0.9f, 1.1f);
+        Assert.InRange(slow / normal, 0.22f, 0.28f);
     }
 
     [Fact]

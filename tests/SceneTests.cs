@@ -68,22 +68,25 @@ public class SceneTests
         // This seed has Build_Script pick the stack.
         Random.InitState(9);
         string log = Play.Start("Domino", "wait 1.2");
-        Assert.Equal((50, 60, 50), (Play.Count("Rock(Clone)"), Play.Count("Crate(Clone)"), Play.Count("Marker(Clone)")));
+        Assert.Equal((50, 99, 50), (Play.Count("Rock(Clone)"), Play.Count("Crate(Clone)"), Play.Count("Marker(Clone)")));
         Assert.Equal(10f - 20.87f, Play.At("Marker(Clone)").position.y, 1);
         int start = int.Parse(Play.Text("DestructionText").Split('\n')[1]);
         Assert.InRange(start, -10000, 10000);
         Assert.Contains("BuildMenu is not shown", Play.Do("set BuildMenu 1"));
         float pointer = Play.At("Pointer").eulerAngles.z;
         log += Play.Do("wait 28.8");
-        Assert.Equal(60, Play.Count("Crate(Clone)"));
+        Assert.Equal(99, Play.Count("Crate(Clone)"));
         Assert.DoesNotContain("Crack_Sound", log);
-        // Dynamite at the building's sides, one then the other, until the level is done: six at the most.
+        // Dynamite beside the foot of what stands highest, one side then the other, until the level is done: twelve at the most.
         log = Play.Do("set WeaponMenu 2");
         int least = start;
+        Vector2 centre = new Vector2(0f, -250f);
         for (int throws = 0; Play.Find("Well Done!") == null; throws++)
         {
-            Assert.True(throws < 6);
-            log += Play.Do(throws % 2 == 0 ? "swipe -2 -3 -2 -3 0.1" : "swipe 2 -3 2 -3 0.1", "wait 4");
+            Assert.True(throws < 12);
+            Vector2 up = ((Vector2)GameObject.FindGameObjectsWithTag("Material").Select(o => o.transform.position).OrderBy(p => -Vector2.Distance(p, centre)).First() - centre).normalized;
+            Vector2 at = centre + up * 249f + new Vector2(up.y, -up.x) * (throws % 2 == 0 ? -1.5f : 1.5f);
+            log += Play.Do($"swipe {at.x} {at.y} {at.x} {at.y} 0.1", "wait 4");
             least = System.Math.Min(least, int.Parse(Play.Text("DestructionText").Split('\n')[1]));
         }
         // The figure falls while pieces fly up and rises as they come down.
@@ -97,7 +100,7 @@ public class SceneTests
         Assert.Contains("android: startActivity android.content.Intent.createChooser(android.content.Intent [setAction(android.content.Intent.ACTION_SEND), setType(text/plain)", Play.Do("click 2 4"));
         Play.Do("scene Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "wait 1");
         Assert.Equal(0, System_Script.gameMode);
-        Assert.Equal("Destruction:\n0/675", Play.Text("DestructionCounter"));
+        Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
     }
 
     [Fact]
