@@ -262,12 +262,11 @@ public static class Scenes
     static void Sandbox(float size, GameObject levelDoneNotification)
     {
         GameObject system = World(levelDoneNotification);
-        // The meter starts before the building is made, so that it measures from that building.
+        Plays(system);
         GameObject hud = Obj("HUD");
         hud.AddComponent<Canvas>();
         Text counter = Label("DestructionCounter", hud);
         Add<DestructionMeter_Script>(counter.gameObject, d => { d.destructionMeter_text = counter; d.achievement = achievement; d.glitter = glitter; });
-        Plays(system);
         var build = system.GetComponent<Build_Script>();
         var weaponary = system.GetComponent<Weaponary_Script>();
         var systemScript = system.GetComponent<System_Script>();

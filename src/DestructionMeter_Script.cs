@@ -12,8 +12,8 @@ public class DestructionMeter_Script : MonoBehaviour {
 	float energy_Slow;
 	bool achievementDone;
 	void Start () {
-		Reset ();
 		energy_Slow = 0f;
+		Reset ();
 	}
 
 	float energy;

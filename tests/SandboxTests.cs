@@ -133,7 +133,9 @@ public class SandboxTests
     [Fact]
     public void DestructionMeterRisesToTheAchievementAndRebuildingResetsIt()
     {
-        Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 9", "wait 1");
+        Play.Start("Sandbox Mode", "wait 0.1");
+        Assert.Equal(0, Play.Count("Achievement(Clone)"));
+        Play.Do("set BuildMenu 0", "set SizeSlider 9", "wait 1");
         Assert.Equal("Destruction:\n0/1350", Play.Text("DestructionCounter"));
         Play.Do("set WeaponMenu 1", "swipe -2 -3 -2 -3 0.1", "wait 6");
         Assert.Equal((1, 100), (Play.Count("Achievement(Clone)"), Play.Count("Glitter(Clone)")));
