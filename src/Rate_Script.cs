@@ -9,9 +9,11 @@ public class Rate_Script : MonoBehaviour
     {
         time += Time.deltaTime;
 
-        if(time > 3)
+        if(time > 3 && !rate_possible)
         {     
-            // The rate prompt only moves onto the "Rate" sorting layer after 3 seconds.
+            // The rate prompt only moves onto the "Rate" sorting layer after 3 seconds, once, so a
+            // click can hide it again.
+            rate_possible = true;
             GetComponent<SpriteRenderer>().sortingLayerName = "Rate";
         }
     }

@@ -49,6 +49,7 @@ public class SceneTests
         Assert.Matches(@"^\d+d\d+h\d+m\d+s$", Play.Text("UpdateAnnouncement"));
         Assert.Equal("Rate", Play.Find("Rate").GetComponent<SpriteRenderer>().sortingLayerName);
         Assert.Contains("url: https://play.google.com/store/apps/details?id=com.example.game", Play.Do("click -14 -1"));
+        Assert.Equal("Default", Play.Find("Rate").GetComponent<SpriteRenderer>().sortingLayerName);
         Play.Do("swipe 0 3 -3 3 0.2");
         Assert.Equal(-3f, Play.At("Sandbox Mode").position.x, 1);
         Assert.Contains("sound: Domino volume 1", Play.Do("click 5 3"));
