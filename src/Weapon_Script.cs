@@ -15,7 +15,8 @@ public class Weapon_Script : MonoBehaviour {
 		// thrown state. Speed is capped at 100 units/s.
 		if (velocity.magnitude > 100) {
 			GetComponent<Rigidbody2D> ().velocity = GetComponent<Rigidbody2D> ().velocity.normalized * 100;
-		} else if (Camera.main.WorldToScreenPoint (transform.position).x < 0.35f * Screen.width && Camera.main.WorldToScreenPoint (transform.position).y > 0.4f * Screen.height && System_Script.gameMode == 0 && GameObject.Find ("ToggleMenu").GetComponent<Menu_Script> ().active == 0) {
+		}
+		if (Camera.main.WorldToScreenPoint (transform.position).x < 0.35f * Screen.width && Camera.main.WorldToScreenPoint (transform.position).y > 0.4f * Screen.height && System_Script.gameMode == 0 && GameObject.Find ("ToggleMenu").GetComponent<Menu_Script> ().active == 0) {
 			Destroy (gameObject);
 		} else if (Camera.main.WorldToScreenPoint (transform.position).x < 0.35f * Screen.width && Camera.main.WorldToScreenPoint (transform.position).y > 0.55f * Screen.height && System_Script.gameMode == 1) {
 

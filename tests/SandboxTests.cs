@@ -34,7 +34,7 @@ public class SandboxTests
     [Fact]
     public void ThrowsTheChosenWeaponAlongTheSwipeAndPaysForIt()
     {
-        string log = Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 3", "set WeaponMenu 1", "swipe -15 5 -14 5", "wait 0.5");
+        string log = Play.Start("Sandbox Mode", "set BuildMenu 0", "set SizeSlider 3", "set WeaponMenu 1", "swipe -15 5 -14 5", "swipe 0 5 -15 5 0.1", "wait 0.5");
         Assert.Equal((0, "Costs:\n0"), (Play.Count("Bomb(Clone)"), Play.Text("CostText")));
         Assert.DoesNotContain("Throw_Sound", log);
         log = Play.Do("swipe 10 10 5 8", "wait 0.05");
