@@ -177,16 +177,19 @@ public class PrefabBuilding_Script : MonoBehaviour
         if(gameObject.name == "Stack")
         {
             materialSlot.GetComponent<Image>().sprite = Build.stackA.GetComponent<SpriteRenderer>().sprite;
+            materialSlot.GetComponent<PrefabSlot_Script>().material = Build.stackA;
         }
 
         if(gameObject.name == "Pyramid")
         {
             materialSlot.GetComponent<Image>().sprite = Build.pyramidA.GetComponent<SpriteRenderer>().sprite;
+            materialSlot.GetComponent<PrefabSlot_Script>().material = Build.pyramidA;
         }
 
         if(gameObject.name == "Wall")
         {
             materialSlot.GetComponent<Image>().sprite = Build.wallA.GetComponent<SpriteRenderer>().sprite;
+            materialSlot.GetComponent<PrefabSlot_Script>().material = Build.wallA;
         }
 
         // For a House, slot 0 shows houseB and slot 1 shows houseA; SetBuildScript keeps the same
@@ -196,10 +199,12 @@ public class PrefabBuilding_Script : MonoBehaviour
             if(index == 0)
             {
                 materialSlot.GetComponent<Image>().sprite = Build.houseB.GetComponent<SpriteRenderer>().sprite;
+                materialSlot.GetComponent<PrefabSlot_Script>().material = Build.houseB;
             }
             if(index == 1)
             {
                 materialSlot.GetComponent<Image>().sprite = Build.houseA.GetComponent<SpriteRenderer>().sprite;
+                materialSlot.GetComponent<PrefabSlot_Script>().material = Build.houseA;
             }
         }
 
@@ -208,10 +213,12 @@ public class PrefabBuilding_Script : MonoBehaviour
             if(index == 0)
             {
                 materialSlot.GetComponent<Image>().sprite = Build.towerA.GetComponent<SpriteRenderer>().sprite;
+                materialSlot.GetComponent<PrefabSlot_Script>().material = Build.towerA;
             }
             if(index == 1)
             {
                 materialSlot.GetComponent<Image>().sprite = Build.towerB.GetComponent<SpriteRenderer>().sprite;
+                materialSlot.GetComponent<PrefabSlot_Script>().material = Build.towerB;
             }
         }
 
@@ -220,16 +227,19 @@ public class PrefabBuilding_Script : MonoBehaviour
             if(index == 0)
             {
                 materialSlot.GetComponent<Image>().sprite = Build.castleA.GetComponent<SpriteRenderer>().sprite;
+                materialSlot.GetComponent<PrefabSlot_Script>().material = Build.castleA;
             }
             if(index == 1)
             {
                 materialSlot.GetComponent<Image>().sprite = Build.castleB.GetComponent<SpriteRenderer>().sprite;
+                materialSlot.GetComponent<PrefabSlot_Script>().material = Build.castleB;
             }
         }
 
         if(gameObject.name == "Charthouse")
         {
             materialSlot.GetComponent<Image>().sprite = Build.charthouseA.GetComponent<SpriteRenderer>().sprite;
+            materialSlot.GetComponent<PrefabSlot_Script>().material = Build.charthouseA;
         }
     }
 

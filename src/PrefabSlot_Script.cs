@@ -30,7 +30,7 @@ public class PrefabSlot_Script : MonoBehaviour
     {
         if(Vector2.Distance(transform.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)) < 1)
         {
-            if(Input.GetMouseButtonUp(0))
+            if(Input.GetMouseButtonUp(0) && GameObject.Find("MaterialTransport").GetComponent<SpriteRenderer>().sprite != null)
             {
                 sprite = GameObject.Find("MaterialTransport").GetComponent<SpriteRenderer>().sprite;
                 material = GameObject.Find("MaterialTransport").GetComponent<MaterialTransport_Script>().material;

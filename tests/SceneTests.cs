@@ -18,6 +18,8 @@ public class SceneTests
         Play.Do("press Brick", "click 12.5 2", "press Log", "click 12.5 -5.5", "press Rock", "click 11 -5.5", "press Brick", "click 12.5 -8", "press Plank", "click 11 -8");
         Assert.Equal(("Brick", "Log", "Rock", "Brick", "Plank"), (Slot("Stack", 0), Slot("House", 0), Slot("House", 1), Slot("Tower", 0), Slot("Tower", 1)));
         Assert.Null(Play.Find("MaterialTransport").GetComponent<SpriteRenderer>().sprite);
+        Play.Do("click 12.5 2");
+        Assert.Equal("Brick", Slot("Stack", 0));
         Play.Do("swipe 14 0 14 3 0.2", "swipe -15 0 -15 -2 0.2");
         Assert.Equal((5f, 5f, 6f), (Play.At("Stack").position.y, Play.At("Stack").GetChild(0).position.y, (float)System.Math.Round(Play.At("Crate").position.y)));
         Play.Do("press ToMainButton", "wait 0.1", "set BuildMenu 0", "set SizeSlider 9");
@@ -26,6 +28,9 @@ public class SceneTests
         Assert.Equal((8, 4), (Play.Count("Rock(Clone)"), Play.Count("Log(Clone)")));
         Play.Do("set SizeSlider 9", "set BuildMenu 4");
         Assert.Equal((6, 3), (Play.Count("Brick(Clone)"), Play.Count("Plank(Clone)")));
+        // A drop on a later visit keeps what the other slots hold.
+        Play.Do("press MenuButton", "wait 0.1", "press Crate", "click 12.5 2", "press ToMainButton", "wait 0.1", "set SizeSlider 12", "set BuildMenu 3");
+        Assert.Equal((8, 4), (Play.Count("Rock(Clone)"), Play.Count("Log(Clone)")));
     }
 
     [Fact]
