@@ -64,11 +64,9 @@ public class SearchFood_Script : MonoBehaviour {
 
         dropdown.GetComponent<Dropdown>().AddOptions(newOptions);
 
-        // The result count is only updated when there are hits, so an empty search keeps the
-        // previous count shown.
+        searchNumber.text = index.ToString() + "\nErgebnisse"; 
         if(index !=0)
         {
-            searchNumber.text = index.ToString() + "\nErgebnisse"; 
             googleButton.SetActive(false);
         }
         else
@@ -80,10 +78,9 @@ public class SearchFood_Script : MonoBehaviour {
 
     public void googleIt()
     {
-        string text = inputField.GetComponent<InputField>().text;
+        string text = System.Uri.EscapeDataString(inputField.GetComponent<InputField>().text);
 
-        // The raw input goes into the query unescaped, so spaces and special characters reach
-        // OpenURL as typed.
+        // The input is escaped, so spaces and special characters stay part of the query.
         string url = "https://www.google.de/search?ei=MRiLWvufHY3hkgW25Y1o&q=" + text + " linols%C3%A4ure&oq=" + text + "linols%C3%A4ure&gs_l=psy-ab.3..33i160k1.14319.18659.0.19239.11.11.0.0.0.0.146.1244.3j8.11.0....0...1c.1.64.psy-ab..0.11.1239...0j0i67k1j0i22i30k1j0i22i10i30k1.0.DerVB7lrsXg";
 
         Application.OpenURL(url);
