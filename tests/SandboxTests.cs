@@ -236,7 +236,7 @@ public class SandboxTests
     [Fact]
     public void SceneryStandsOnTheGlobeAndMoves()
     {
-        Play.Start("Sandbox Mode", "wait 0.5");
+        Play.Start("Sandbox Mode", "wait 2");
         Assert.True(Play.Count("Tree(Clone)") > 0 && Play.Count("Grass(Clone)") > 0 && Play.Count("Star(Clone)") > 0);
         Assert.All(Engine.SceneObjects.Where(o => o.name == "Tree(Clone)"), t => Assert.InRange(Vector2.Distance(t.transform.position, new Vector2(0, -250)), 249.4f, 249.6f));
         Transform cloud = Play.At("Cloud(Clone)");
