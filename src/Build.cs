@@ -88,8 +88,8 @@ public static partial class Build {
         {
             // Two planks leaning at ±64 degrees form each card pair; pairs are 4.9 apart and the
             // row is centred on pos.
-            CreateObject(Build_Script.plank, pos * 1f - new Vector2(0.25f*objSizeX + a*4.9f, 0.7f*objSizeX) + new Vector2(0.5f*size*4.9f,0), 64);
-            CreateObject(Build_Script.plank, pos * 1f - new Vector2(-0.25f * objSizeX + a * 4.9f, 0.7f * objSizeX)+ new Vector2(0.5f * size * 4.9f, 0), -64);
+            CreateObject(Build_Script.plank, pos - new Vector2(0.25f*objSizeX + a*4.9f, 0.7f*objSizeX) + new Vector2(0.5f*size*4.9f,0), 64);
+            CreateObject(Build_Script.plank, pos - new Vector2(-0.25f * objSizeX + a * 4.9f, 0.7f * objSizeX)+ new Vector2(0.5f * size * 4.9f, 0), -64);
         }
 
         for(int a =0; a!= size -1; a++)
@@ -127,15 +127,15 @@ public static partial class Build {
         if(building ==1)
         {
             // Inverse of n(n+1)/2: for 10 objects, sqrt(81)=9, then (9-1)/2=4.
-            return (int)((Mathf.Sqrt(8f*(float)objects + 1f)-1f)*0.5);
+            return (int)((Mathf.Sqrt(8f*objects + 1f)-1f)*0.5);
         }
         if(building ==2)
         {
-            return (int)Mathf.Sqrt((float)objects);
+            return (int)Mathf.Sqrt(objects);
         }
         if (building == 3)
         {
-            return (int)Mathf.Sqrt((float)(objects / 3));
+            return (int)Mathf.Sqrt(objects / 3);
         }
         if(building == 4)
         {

@@ -9,7 +9,7 @@ public static class Effect {
 	public static GameObject levelDoneNotification;
 	public static void CreateParticles (GameObject clone) {
 		for (int i = 0; i != 5; i++) {
-			GameObject add = GameObject.Instantiate (particle) as GameObject;
+			GameObject add = GameObject.Instantiate (particle);
 			// Five copies of the broken piece's sprite and pose spawn as debris.
 			add.GetComponent<SpriteRenderer> ().sprite = clone.GetComponent<SpriteRenderer> ().sprite;
 			add.transform.rotation = clone.transform.rotation;
@@ -22,14 +22,14 @@ public static class Effect {
 	}
 
 	public static void CreateNotification (string notificationText) {
-		GameObject add = GameObject.Instantiate (notification) as GameObject;
+		GameObject add = GameObject.Instantiate (notification);
 		// The text is carried in the object's name, which the notification script types out.
 		add.name = notificationText;
 	}
 
 	public static void LevelDone () {
 		if (levelDoneNotification != null) {
-			GameObject add = GameObject.Instantiate (levelDoneNotification) as GameObject;
+			GameObject add = GameObject.Instantiate (levelDoneNotification);
 			add.name = "Well Done!";
 		}
 	}

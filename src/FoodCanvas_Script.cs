@@ -28,8 +28,8 @@ public class FoodCanvas_Script : MonoBehaviour {
 
     public void UpdateText()
     {
-        int value = dropdown.GetComponent<Dropdown>().value;
-        string result = dropdown.GetComponent<Dropdown>().options[value].text;
+        int value = dropdown.value;
+        string result = dropdown.options[value].text;
 
         // Null when the dropdown text matches no name, and the field reads below then throw.
         Food food = Database.getFood(result);

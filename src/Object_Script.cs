@@ -20,7 +20,7 @@ public class Object_Script : MonoBehaviour
     void Update()
     {
         // The slider value is scaled by 100, so the default of 5 gives a force factor of 500.
-        gravity = (float)System_Script.gravity * (float)100;
+        gravity = System_Script.gravity * 100;
  
         // The angle to the centre is rebuilt as a unit direction (-sin, cos) and scaled by the
         // gravity factor.
@@ -33,7 +33,7 @@ public class Object_Script : MonoBehaviour
     void OnCollisionEnter2D(Collision2D other)
     {
         Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
-        if(velocity.magnitude > (float)5)
+        if(velocity.magnitude > 5)
         {
             //SPAWN PARTICLES
             Effect.CreateParticles(gameObject);
@@ -43,11 +43,11 @@ public class Object_Script : MonoBehaviour
         {
 
             //PLAY ROCK SOUND
-            GameObject.Find("Rock_Sound").GetComponent<Sound_Script>().PlaySound((float)GetComponent<Rigidbody2D>().velocity.magnitude);
+            GameObject.Find("Rock_Sound").GetComponent<Sound_Script>().PlaySound(GetComponent<Rigidbody2D>().velocity.magnitude);
             
         }
         //PLAY CLICK SOUND
-        GameObject.Find("Click_Sound").GetComponent<Sound_Script>().PlaySound((float)GetComponent<Rigidbody2D>().velocity.magnitude);
+        GameObject.Find("Click_Sound").GetComponent<Sound_Script>().PlaySound(GetComponent<Rigidbody2D>().velocity.magnitude);
 
         //SPAWN SMOKE
         if(GetComponent<Rigidbody2D>().velocity.magnitude > 2)
@@ -57,7 +57,7 @@ public class Object_Script : MonoBehaviour
         }
 
         //DESTROY OBJECTS
-        if(GetComponent<Rigidbody2D>().velocity.magnitude > (float)10 && other.gameObject.tag != "Weapon" && gameObject.tag != "Weapon" && System_Script.gameMode != (int)0)
+        if(GetComponent<Rigidbody2D>().velocity.magnitude > 10 && other.gameObject.tag != "Weapon" && gameObject.tag != "Weapon" && System_Script.gameMode != 0)
         {
             GameObject.Find("Crack_Sound").GetComponent<Sound_Script>().PlaySound();
             Destroy(gameObject);
@@ -73,7 +73,7 @@ public class Object_Script : MonoBehaviour
             {
                 // The score bonus grows with the distance from (0, -250), so material further from
                 // the centre is worth more.
-                GameObject.Find("GameController").GetComponent<GameController_Script>().destroyedMaterialsBonus += (float)Vector2.Distance(transform.position, new Vector2(0, -250));
+                GameObject.Find("GameController").GetComponent<GameController_Script>().destroyedMaterialsBonus += Vector2.Distance(transform.position, new Vector2(0, -250));
             }
         }
     }

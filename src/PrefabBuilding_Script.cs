@@ -53,31 +53,31 @@ public class PrefabBuilding_Script : MonoBehaviour
         
         if(gameObject.name == "Stack")
         {
-            building = (int)Build.Buildings.Stack;
+            building = Build.Buildings.Stack;
         }
         if(gameObject.name == "Pyramid")
         {
-            building = (int)Build.Buildings.Pyramid;
+            building = Build.Buildings.Pyramid;
         }
         if(gameObject.name == "Wall")
         {
-            building = (int)Build.Buildings.Wall;
+            building = Build.Buildings.Wall;
         }
         if(gameObject.name == "House")
         {
-            building = (int)Build.Buildings.House;
+            building = Build.Buildings.House;
         }
         if(gameObject.name == "Tower")
         {
-            building = (int)Build.Buildings.Tower;
+            building = Build.Buildings.Tower;
         }
         if(gameObject.name == "Castle")
         {
-            building = (int)Build.Buildings.Castle;
+            building = Build.Buildings.Castle;
         }
         if(gameObject.name == "Charthouse")
         {
-            building = (int)Build.Buildings.Charthouse;
+            building = Build.Buildings.Charthouse;
         }
 
     }
@@ -86,31 +86,31 @@ public class PrefabBuilding_Script : MonoBehaviour
     {
         switch(building)
         {
-            case (int)Build.Buildings.Stack:
+            case Build.Buildings.Stack:
                 GetComponent<Button>().image.sprite = stack_texture;
                 break;
 
-            case (int)Build.Buildings.Pyramid:
+            case Build.Buildings.Pyramid:
                 GetComponent<Button>().image.sprite = pyramid_texture;
                 break;
 
-            case (int)Build.Buildings.Wall:
+            case Build.Buildings.Wall:
                 GetComponent<Button>().image.sprite = wall_texture;
                 break;
 
-            case (int)Build.Buildings.House:
+            case Build.Buildings.House:
                 GetComponent<Button>().image.sprite = house_texture;
                 break;
 
-            case (int)Build.Buildings.Tower:
+            case Build.Buildings.Tower:
                 GetComponent<Button>().image.sprite = tower_texture;
                 break;
 
-            case (int)Build.Buildings.Castle:
+            case Build.Buildings.Castle:
                 GetComponent<Button>().image.sprite = castle_texture;
                 break;
 
-            case (int)Build.Buildings.Charthouse:
+            case Build.Buildings.Charthouse:
                 GetComponent<Button>().image.sprite = charthouse_texture;
                 break;
 
@@ -127,25 +127,25 @@ public class PrefabBuilding_Script : MonoBehaviour
     {
         switch(building)
         {
-            case (int)Build.Buildings.Stack:
+            case Build.Buildings.Stack:
                 return 1;
 
-            case (int)Build.Buildings.Pyramid:
+            case Build.Buildings.Pyramid:
                 return 1;
 
-            case (int)Build.Buildings.Wall:
+            case Build.Buildings.Wall:
                 return 1;
 
-            case (int)Build.Buildings.House:
+            case Build.Buildings.House:
                 return 2;
 
-            case (int)Build.Buildings.Tower:
+            case Build.Buildings.Tower:
                 return 2;
 
-            case (int)Build.Buildings.Castle:
+            case Build.Buildings.Castle:
                 return 2;
 
-            case (int)Build.Buildings.Charthouse:
+            case Build.Buildings.Charthouse:
                 return 1;
 
             default:
@@ -251,36 +251,36 @@ public class PrefabBuilding_Script : MonoBehaviour
     {
         switch(building)
         {
-            case (int)Build.Buildings.Stack:
+            case Build.Buildings.Stack:
                 Build.stackA = GameObject.Find(randomID.ToString() + " 0").GetComponent<PrefabSlot_Script>().material;
                 break;
 
-            case (int)Build.Buildings.Pyramid:
+            case Build.Buildings.Pyramid:
                 Build.pyramidA = GameObject.Find(randomID.ToString() + " 0").GetComponent<PrefabSlot_Script>().material;
                 break;
                 
-            case (int)Build.Buildings.Wall:
+            case Build.Buildings.Wall:
                 Build.wallA = GameObject.Find(randomID.ToString() + " 0").GetComponent<PrefabSlot_Script>().material;
                 break;
 
             // The swapped indices here must stay in step with the House case in
             // SetTextureInMaterialSlot.
-            case (int)Build.Buildings.House:
+            case Build.Buildings.House:
                 Build.houseA = GameObject.Find(randomID.ToString() + " 1").GetComponent<PrefabSlot_Script>().material;
                 Build.houseB = GameObject.Find(randomID.ToString() + " 0").GetComponent<PrefabSlot_Script>().material;
                 break;
 
-            case (int)Build.Buildings.Tower:
+            case Build.Buildings.Tower:
                 Build.towerA = GameObject.Find(randomID.ToString() + " 0").GetComponent<PrefabSlot_Script>().material;
                 Build.towerB = GameObject.Find(randomID.ToString() + " 1").GetComponent<PrefabSlot_Script>().material;
                 break;
 
-            case (int)Build.Buildings.Castle:
+            case Build.Buildings.Castle:
                 Build.castleA = GameObject.Find(randomID.ToString() + " 0").GetComponent<PrefabSlot_Script>().material;
                 Build.castleB = GameObject.Find(randomID.ToString() + " 1").GetComponent<PrefabSlot_Script>().material;
                 break;
 
-            case (int)Build.Buildings.Charthouse:
+            case Build.Buildings.Charthouse:
                 Build.charthouseA = GameObject.Find(randomID.ToString() + " 0").GetComponent<PrefabSlot_Script>().material;
                 break;
 

@@ -21,21 +21,21 @@ public class SearchFood_Script : MonoBehaviour {
 
         for (int i = 0; i != text.Length; i++)
         {
-            if (text[i] == "ü".ToCharArray()[0])
+            if (text[i] == 'ü')
             {
-                res += "ue".ToString();
+                res += "ue";
             }
-            else if (text[i] == "ö".ToCharArray()[0])
+            else if (text[i] == 'ö')
             {
-                res += "oe".ToString();
+                res += "oe";
             }
-            else if (text[i] == "ä".ToCharArray()[0])
+            else if (text[i] == 'ä')
             {
-                res += "ae".ToString();
+                res += "ae";
             }
-            else if (text[i] == "ß".ToCharArray()[0])
+            else if (text[i] == 'ß')
             {
-                res += "ss".ToString();
+                res += "ss";
             }
             else
             {

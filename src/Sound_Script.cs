@@ -17,7 +17,7 @@ public class Sound_Script : MonoBehaviour
 
         // Pitch follows the time scale so that slow motion also sounds slowed.
         GetComponent<AudioSource>().pitch = Time.timeScale;
-        GetComponent<AudioSource>().volume = (float)0.1 * volume;
+        GetComponent<AudioSource>().volume = 0.1f * volume;
         gameObject.GetComponent<AudioSource>().Play();
         
     }
@@ -31,7 +31,7 @@ public class Sound_Script : MonoBehaviour
         }
 
         GetComponent<AudioSource>().pitch = Time.timeScale;
-        GetComponent<AudioSource>().volume = (float)0.1;
+        GetComponent<AudioSource>().volume = 0.1f;
         GetComponent<AudioSource>().Play();
         
     }

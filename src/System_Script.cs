@@ -23,17 +23,17 @@ public class System_Script : MonoBehaviour
         // destruction; "Sandbox Mode" sets mode 0 again, since the field is static.
         if(currentScene.name != "Sandbox Mode")
         {
-            gameMode = (int)1;
+            gameMode = 1;
         }
         else
         {
-            gameMode = (int)0;
+            gameMode = 0;
         }
         print("Scene Name: " + SceneManager.GetActiveScene().name + " therefor Gamemode is: " + gameMode);
 
         SetGravity();
 
-        Invoke("UpdateFPS", (float)0.5);
+        Invoke("UpdateFPS", 0.5f);
 
         // This overrides the slider value read just above, so every scene starts at a gravity of
         // 5.
@@ -58,7 +58,7 @@ public class System_Script : MonoBehaviour
         {
             // Shows the FPS from one frame only; rescheduling stops for good if fps_text is null.
             fps_text.text = "FPS: " + (int)(1/Time.deltaTime) + "\nFrameTime: " + Time.deltaTime * 1000;
-            Invoke("UpdateFPS", (float)0.5);
+            Invoke("UpdateFPS", 0.5f);
         }
     }
 
@@ -89,7 +89,7 @@ public class System_Script : MonoBehaviour
     void Update()
     {
         // The displayed cost moves toward the real cost by at most 1000 per second.
-        cost_Slow = Mathf.MoveTowards(cost_Slow, cost, (float)1000 * Time.deltaTime);
+        cost_Slow = Mathf.MoveTowards(cost_Slow, cost, 1000f * Time.deltaTime);
         cost_text.text = "Costs:\n" + (int)cost_Slow;
         SetGravityText();
         CheckForRemoteBombs();

@@ -11,7 +11,7 @@ public static class Useful
 
     public static Vector3 AdaptMousePosition()
     {
-        return new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, (float)-1);
+        return new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, -1f);
     }
 
     /// <summary>
@@ -20,7 +20,7 @@ public static class Useful
     /// </summary>
     public static float GetAngle(Vector2 A, Vector2 B)
     {
-        return -( Mathf.Atan((float)(A.x - B.x) / (float)(A.y - B.y)) * Mathf.Rad2Deg); // Winkel in Grand
+        return -( Mathf.Atan((A.x - B.x) / (A.y - B.y)) * Mathf.Rad2Deg); // Winkel in Grand
     }
 
     public static bool isInside(Vector2 start, Vector2 end, Vector2 pos)
