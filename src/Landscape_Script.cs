@@ -21,12 +21,11 @@ public class Landscape_Script : MonoBehaviour {
 	}
 	void PlaceObject (GameObject obj, Vector2 pos, float distance, bool rotate) {
 		GameObject clone = Instantiate (obj);
-		float dis = distance;
 		// Drops the item onto a circle of radius distance, so |pos.x| must stay below it.
-		clone.transform.position = new Vector2 (pos.x, pos.y) - new Vector2 (0f, dis - Mathf.Sqrt (Mathf.Pow (dis, 2f) - Mathf.Pow (pos.x, 2f)));
+		clone.transform.position = pos - new Vector2 (0f, distance - Mathf.Sqrt (Mathf.Pow (distance, 2f) - Mathf.Pow (pos.x, 2f)));
 		if (rotate) {
 			// Turns the item to face out from the centre.
-			clone.transform.Rotate (new Vector3 (0f, 0f, Useful.GetAngle (new Vector2 (0f, -dis), clone.transform.position)));
+			clone.transform.Rotate (new Vector3 (0f, 0f, Useful.GetAngle (new Vector2 (0f, -distance), clone.transform.position)));
 		}
 	}
 }

@@ -43,11 +43,9 @@ public static class Useful
         }
         else
         {
-            int i = text.Length;
             while (text.Length != length)
             {
                 text += " ";
-                i++;
             }
             return text;
         }
