@@ -120,24 +120,24 @@ public static partial class Build {
     /// </summary>
     public static int GetLevels(int objects, int building)
     {
-        if(building ==0)
+        if(building == Buildings.Stack)
         {
             return (objects / 3);
         }
-        if(building ==1)
+        if(building == Buildings.Pyramid)
         {
             // Inverse of n(n+1)/2: for 10 objects, sqrt(81)=9, then (9-1)/2=4.
             return (int)((Mathf.Sqrt(8f*objects + 1f)-1f)*0.5);
         }
-        if(building ==2)
+        if(building == Buildings.Wall)
         {
             return (int)Mathf.Sqrt(objects);
         }
-        if (building == 3)
+        if (building == Buildings.House)
         {
             return (int)Mathf.Sqrt(objects / 3);
         }
-        if(building == 4)
+        if(building == Buildings.Tower)
         {
             return objects / 9;
         }

@@ -56,7 +56,7 @@ public class Build_Script : MonoBehaviour {
 
         SetText();
 
-        // The int range excludes 6, so the card house in case 6 is never picked at start.
+        // The int range excludes 6, so the card house (Buildings.Charthouse, 6) is never picked at start.
         buildMenu.value = UnityEngine.Random.Range(0, 6);
 
         Operator();
@@ -71,19 +71,19 @@ public class Build_Script : MonoBehaviour {
             return;
         switch(buildMenu.value)
         {
-            case 0:Build.BuildStack(Build.stackA, new Vector2(0, -3.5f), Build.GetLevels((int)sizeSlider.value, 0));
+            case Build.Buildings.Stack:Build.BuildStack(Build.stackA, new Vector2(0, -3.5f), Build.GetLevels((int)sizeSlider.value, Build.Buildings.Stack));
                 break;
-            case 1:Build.BuildPyramid(Build.pyramidA, new Vector2(0, -3.5f), Build.GetLevels((int)sizeSlider.value, 1));
+            case Build.Buildings.Pyramid:Build.BuildPyramid(Build.pyramidA, new Vector2(0, -3.5f), Build.GetLevels((int)sizeSlider.value, Build.Buildings.Pyramid));
                 break;
-            case 2:Build.BuildWall(Build.wallA, new Vector2(0, -3.5f), Build.GetLevels((int)sizeSlider.value, 2), Build.GetLevels((int)sizeSlider.value, 2));
+            case Build.Buildings.Wall:Build.BuildWall(Build.wallA, new Vector2(0, -3.5f), Build.GetLevels((int)sizeSlider.value, Build.Buildings.Wall), Build.GetLevels((int)sizeSlider.value, Build.Buildings.Wall));
                 break;
-            case 3:Build.BuildHouse(Build.houseA, Build.houseB, new Vector2(0, -3.8f), Build.GetLevels((int)sizeSlider.value, 3), Build.GetLevels((int)sizeSlider.value, 3));
+            case Build.Buildings.House:Build.BuildHouse(Build.houseA, Build.houseB, new Vector2(0, -3.8f), Build.GetLevels((int)sizeSlider.value, Build.Buildings.House), Build.GetLevels((int)sizeSlider.value, Build.Buildings.House));
                 break;
-            case 4: Build.BuildHouse(Build.towerA, Build.towerB, new Vector2(0,-3.8f), 3, Build.GetLevels((int)sizeSlider.value, 4));
+            case Build.Buildings.Tower: Build.BuildHouse(Build.towerA, Build.towerB, new Vector2(0,-3.8f), 3, Build.GetLevels((int)sizeSlider.value, Build.Buildings.Tower));
                 break;
-            case 5:Build.BuildCastle(new Vector2(0, -3.4f));
+            case Build.Buildings.Castle:Build.BuildCastle(new Vector2(0, -3.4f));
                 break;
-            case 6:Build.BuildChartHouse(new Vector2(0,2), 7);
+            case Build.Buildings.Charthouse:Build.BuildChartHouse(new Vector2(0,2), 7);
                 break;
         }
         GameObject.Find("DestructionCounter").GetComponent<DestructionMeter_Script>().Reset();

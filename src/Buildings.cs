@@ -29,6 +29,6 @@ public static class Buildings {
 	public const int TowerMaterialCount = 2;
 
 	public const int CastleMaterialCount = 2;
-	public const int ChartHousekMaterialCount = 1;
+	public const int CharthouseMaterialCount = 1;
 }
 }

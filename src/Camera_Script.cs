@@ -56,7 +56,7 @@ public class Camera_Script : MonoBehaviour {
 		transform.position = new Vector3 (transform.position.x + movement, (Mathf.Sqrt (62500f - Mathf.Pow (transform.position.x, 2f)) - 250f), -100f);
 		// Tilts by the arc angle in degrees (57.29578 per radian), so moving 2.5 units turns 0.573
 		// degrees and the globe's centre stays straight down.
-		transform.Rotate (new Vector3 (0f, 0f, 57.29578f * (-movement / 250f)));
+		transform.Rotate (new Vector3 (0f, 0f, Mathf.Rad2Deg * (-movement / 250f)));
 	}
 	void ShiftControl () {
 		// Moves only by the slider's change since the last call, then stores the absolute value.

@@ -128,25 +128,25 @@ public class PrefabBuilding_Script : MonoBehaviour
         switch(building)
         {
             case Build.Buildings.Stack:
-                return 1;
+                return Build.Buildings.StackMaterialCount;
 
             case Build.Buildings.Pyramid:
-                return 1;
+                return Build.Buildings.PyramidMaterialCount;
 
             case Build.Buildings.Wall:
-                return 1;
+                return Build.Buildings.WallMaterialCount;
 
             case Build.Buildings.House:
-                return 2;
+                return Build.Buildings.HouseMaterialCount;
 
             case Build.Buildings.Tower:
-                return 2;
+                return Build.Buildings.TowerMaterialCount;
 
             case Build.Buildings.Castle:
-                return 2;
+                return Build.Buildings.CastleMaterialCount;
 
             case Build.Buildings.Charthouse:
-                return 1;
+                return Build.Buildings.CharthouseMaterialCount;
 
             default:
                 return 0;
