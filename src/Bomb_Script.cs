@@ -13,9 +13,9 @@ public class Bomb_Script : MonoBehaviour {
 	
     void SmokeTrail()
     {
-        GameObject fire = Instantiate(smoke);
-        fire.transform.position = transform.position;
-        fire.transform.localScale = new Vector3(0.2f, 0.2f, 0f);
+        GameObject trail = Instantiate(smoke);
+        trail.transform.position = transform.position;
+        trail.transform.localScale = new Vector3(0.2f, 0.2f, 0f);
     }
 
 	void Explode () {

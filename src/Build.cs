@@ -69,14 +69,14 @@ public static partial class Build {
 
     public static void BuildLossyWall(GameObject objA, Vector2 pos, int length, int height)
     {
-        float size = objA.GetComponent<BoxCollider2D>().size.y * objA.transform.localScale.y;
+        float objSizeY = objA.GetComponent<BoxCollider2D>().size.y * objA.transform.localScale.y;
         float objSizeX = objA.GetComponent<BoxCollider2D>().size.x * objA.transform.localScale.x;
         for (int a = 0; a != height; a++)
         {
             if(a%2==0)
-            BuildLossyRow(objA, pos +new Vector2(0,a*size), length);
+            BuildLossyRow(objA, pos +new Vector2(0,a*objSizeY), length);
             if(a%2==1)
-            BuildLossyRow(objA, pos + new Vector2(0.5f * objSizeX, a * size), length-1);
+            BuildLossyRow(objA, pos + new Vector2(0.5f * objSizeX, a * objSizeY), length-1);
         }
     }
 

@@ -99,8 +99,8 @@ public class Build_Script : MonoBehaviour {
         // Below 10 fps, the newest 10% of objects are removed, last first.
         if(1/Time.deltaTime < 10)
         {
-            int cache = (int)(objects.Count * 0.1f);
-                for(int a=0; a!= cache; a++)
+            int removeCount = (int)(objects.Count * 0.1f);
+                for(int a=0; a!= removeCount; a++)
             { 
                 Destroy(objects[objects.Count-1]);
                 objects.Remove(objects[objects.Count - 1]);

@@ -36,13 +36,12 @@ public class FoodCanvas_Script : MonoBehaviour {
 
         
 
-        float lowestValue;
+        float highestValue;
 
-        // Despite the name, this is the largest of the four values, and -1 entries never win
-        // against a real value.
-        lowestValue = Mathf.Max(new float[]{ food.ls, food.als, food.lsNDrH, food.other });
+        // The largest of the four values; -1 entries never win against a real value.
+        highestValue = Mathf.Max(new float[]{ food.ls, food.als, food.lsNDrH, food.other });
 
-        ls.text = lowestValue + " mg/100g";
+        ls.text = highestValue + " mg/100g";
         als.text = food.als.ToString() + " mg/100g";
         ards.text = food.ards.ToString() + " mg/100g";
 
@@ -64,14 +63,14 @@ public class FoodCanvas_Script : MonoBehaviour {
 
         // Amount from 1800 over the value, times 0.1 for kg, divided by 0.008 kg per spoon; for
         // 600 mg/100g that gives 0.3 kg and 37.5 spoons. A value of zero divides by zero.
-        calc.text = "Davon kann ich " + ((1800/lowestValue)*0.1f) + "kg essen" + "\nDas entspricht   " + (((1800 / lowestValue) * 0.1f)/0.008f) + " Esslöffeln";
+        calc.text = "Davon kann ich " + ((1800/highestValue)*0.1f) + "kg essen" + "\nDas entspricht   " + (((1800 / highestValue) * 0.1f)/0.008f) + " Esslöffeln";
 
         SetBackground(food);
     }
     private void SetBackground(Food f)
     {
         // Reddens the background with the value; 5000 gives 0.5, so green and blue drop to 0.5.
-        float f1 = Mathf.Max(new float[] { f.ls, f.als, f.lsNDrH, f.other })/10000;
-        GameObject.Find("Background").GetComponent<SpriteRenderer>().color = new Color(1, 1-f1, 1-f1);
+        float tint = Mathf.Max(new float[] { f.ls, f.als, f.lsNDrH, f.other })/10000;
+        GameObject.Find("Background").GetComponent<SpriteRenderer>().color = new Color(1, 1-tint, 1-tint);
     }
 }

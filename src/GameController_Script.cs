@@ -38,15 +38,15 @@ public class GameController_Script : MonoBehaviour {
 		sentNotification = true;
 	}
 	float CheckLevel () {
-		float level = 0f;
+		float farthest = 0f;
 		foreach (GameObject obj in GameObject.FindGameObjectsWithTag ("Material")) {
 			// Measures from 4 units below the globe's centre and subtracts 246, giving height
 			// above the surface.
-			if (Vector2.Distance (new Vector2 (0f, -250f + 4f), obj.transform.position) > level) {
-				level = Vector2.Distance (new Vector2 (0f, -250f + 4f), obj.transform.position);
+			if (Vector2.Distance (new Vector2 (0f, -250f + 4f), obj.transform.position) > farthest) {
+				farthest = Vector2.Distance (new Vector2 (0f, -250f + 4f), obj.transform.position);
 			}
 		}
-		return level - 250 + 4;
+		return farthest - 250 + 4;
 	}
 
 	void GetStartDestruction () {

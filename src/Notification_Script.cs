@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Notification_Script : MonoBehaviour {
 	public Text text;
-	int tP = 0;
+	int letterIndex = 0;
 	int goAway = 1;
 
 	void Start () {
@@ -17,9 +17,9 @@ public class Notification_Script : MonoBehaviour {
 	}
 	void ProgressText () {
 		// An empty name throws here.
-		text.text += gameObject.name [tP];
-		tP++;
-		if (tP > (gameObject.name).Length - 1) {
+		text.text += gameObject.name [letterIndex];
+		letterIndex++;
+		if (letterIndex > (gameObject.name).Length - 1) {
 			CancelInvoke ("ProgressText");
 		}
 	}

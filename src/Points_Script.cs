@@ -16,8 +16,8 @@ public class Points_Script : MonoBehaviour {
 	}
 
 	static void DestroyCircles () {
-		foreach (GameObject _line in lines) {
-			Destroy (_line.gameObject);
+		foreach (GameObject lineObject in lines) {
+			Destroy (lineObject.gameObject);
 		}
 		lines.Clear ();
 	}

@@ -29,7 +29,7 @@ public class PrefabBuilding_Script : MonoBehaviour
         // slots; two buttons drawing the same ID would make the lookup ambiguous.
         randomID = Random.Range(1, 100000);
 
-        GetIndetityFromName();
+        GetIdentityFromName();
 
         SetTextures();
 
@@ -48,7 +48,7 @@ public class PrefabBuilding_Script : MonoBehaviour
     /// The building type comes from the exact GameObject name; any other name leaves building at
     /// its default value.
     /// </summary>
-    void GetIndetityFromName()
+    void GetIdentityFromName()
     {
         
         if(gameObject.name == "Stack")
@@ -123,7 +123,7 @@ public class PrefabBuilding_Script : MonoBehaviour
     /// Gives the slot count for each building; unknown types return 0, so no slots are created for
     /// them.
     /// </summary>
-    int GetMaterials()
+    int GetMaterialCount()
     {
         switch(building)
         {
@@ -156,9 +156,9 @@ public class PrefabBuilding_Script : MonoBehaviour
     void SetMaterialSlots()
     {
         
-        // Uses != rather than <, which is fine only because GetMaterials never returns a negative
+        // Uses != rather than <, which is fine only because GetMaterialCount never returns a negative
         // count.
-        for(int i = 0; i != GetMaterials(); i++)
+        for(int i = 0; i != GetMaterialCount(); i++)
         {
             GameObject created = Instantiate(material); 
             created.transform.SetParent(gameObject.transform);

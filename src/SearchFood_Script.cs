@@ -52,20 +52,20 @@ public class SearchFood_Script : MonoBehaviour {
 
         List<string> newOptions = new List<string>();
 
-        int index = 0;
+        int count = 0;
 
-        Food[] f = Database.searchFood(getEditedString(inputField.GetComponent<InputField>().text));
+        Food[] foods = Database.searchFood(getEditedString(inputField.GetComponent<InputField>().text));
 
-        foreach(Food s in f)
+        foreach(Food food in foods)
         {
-            newOptions.Add(s.name);
-            index++;
+            newOptions.Add(food.name);
+            count++;
         }
 
         dropdown.GetComponent<Dropdown>().AddOptions(newOptions);
 
-        searchNumber.text = index.ToString() + "\nErgebnisse"; 
-        if(index !=0)
+        searchNumber.text = count.ToString() + "\nErgebnisse"; 
+        if(count !=0)
         {
             googleButton.SetActive(false);
         }
