@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1, 3 to 9, 13, 14 and 16 of JOBS.md, typed into the sandbox as a player would.</summary>
+/// <summary>The sandbox, typed into as a player would.</summary>
 public class SandboxTests
 {
     static Vector2 Velocity(string name) { return Play.Find(name).GetComponent<Rigidbody2D>().velocity; }

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 2, 10, 11, 12 and 15 of JOBS.md: the materials menu, moving between scenes, the start menu, the level and the food app.</summary>
+/// <summary>The materials menu, moving between scenes, the start menu, the level and the food app.</summary>
 public class SceneTests
 {
     static string Slot(string building, int index) { return Play.At(building).GetChild(index).GetComponent<Image>().sprite.name; }
